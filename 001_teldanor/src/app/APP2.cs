@@ -1,0 +1,154 @@
+using System;
+using System.Text;
+using System.Data.OleDb;
+using teldanor.DAL;
+using System.Web;
+using System.Drawing;
+using System.Text.RegularExpressions;
+namespace teldanor.app
+{
+public class APP2
+{
+    public static int grade;
+
+    public APP2()
+    {
+
+    }
+
+ public static  string getString(string sql)
+    {    string getString="";
+         OleDbDataReader dr = DA2.dataReader(sql);
+            dr.Read();
+       getString = dr.GetString(0);
+         dr.Close();
+       return getString;
+       }
+
+    //判断是否为null
+    public static bool IsFieldnull(string sql)
+    {  
+      OleDbDataReader dr= DA2.dataReader(sql);
+      dr.Read();
+      if (dr.IsDBNull(0))
+          return true;
+      else
+          return false;
+    
+    }
+  
+      public static int getInt(string sql)
+      {
+          int getInt = 0;
+          OleDbDataReader dr = DA2.dataReader(sql);
+          dr.Read();
+          getInt = int.Parse(dr.GetValue(0).ToString());
+          dr.Close();
+          return getInt;
+      }
+
+     //过滤全部html标签
+      public static  string ParseTags(string HTMLStr)
+{
+   
+ return Regex.Replace(HTMLStr, @"<[^>]*>", "");
+}
+      //截取文章字数
+      public static string Format(string a)
+      {
+
+          string strReturn = "";
+          if (a.Length > 300)
+              strReturn = a.Substring(0, 300)+"...";
+          else
+              strReturn = a.ToString();
+          return strReturn;
+      }
+      //总后台显示左边
+      public static void ShowLeft()
+      {
+          HttpContext.Current.Response.Write("<div align='center'><a href='http://www.vote-demo.example' target='_blank' style='font-size:15px;color:#000000;'>示例系统</a></div>");
+      }
+      public static void CheckCookies(int check_grade)
+      {
+          if (HttpContext.Current.Request.Cookies["UserInfo"] == null)
+              HttpContext.Current.Response.Redirect("admin_login.aspx");
+          else
+          {
+              HttpCookie cookie = HttpContext.Current.Request.Cookies["UserInfo"];
+              grade = int.Parse(cookie.Values["grade"].ToString());
+              if(grade<check_grade)
+                  HttpContext.Current.Response.Write("<script>alert('你的权限不够');location.href('admin_main.htm')</script>");
+          
+          }
+    
+      
+      }
+      //生成略缩图
+      public static void myGetThumbnailImage(string type, string strServerFile, string strSavePathFile, int iWidth, int iHeight, string BgColor)
+      {
+          System.Drawing.Image objImage = System.Drawing.Image.FromFile(strServerFile);
+          int Width;
+          int Height;
+          if (objImage.Width > objImage.Height)
+          {
+              if (objImage.Width > iWidth)
+              {
+                  Width = iWidth;
+                  Height = objImage.Height * iWidth / objImage.Width;
+              }
+              else
+              {
+                  Width = objImage.Width;
+                  Height = objImage.Height;
+              }
+          }
+          else
+          {
+              if (objImage.Height > iHeight)
+              {
+                  Width = objImage.Width * iHeight / objImage.Height;
+                  Height = iHeight;
+              }
+              else
+              {
+                  Width = objImage.Width;
+                  Height = objImage.Height;
+              }
+          }
+          System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(Width, Height);
+
+          System.Drawing.Graphics objGraphics;
+          objGraphics = System.Drawing.Graphics.FromImage(bitmap);
+
+          System.Drawing.Color backColor = System.Drawing.Color.FromName(BgColor == null ? "" : BgColor);
+          objGraphics.Clear(backColor);
+
+          objGraphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+          objGraphics.DrawImage(objImage, new System.Drawing.Rectangle(0, 0, Width, Height),
+                                                new System.Drawing.Rectangle(0, 0, objImage.Width, objImage.Height),
+                                                System.Drawing.GraphicsUnit.Pixel);
+
+          switch (type)
+          {
+              case "image/pjpeg":
+                  bitmap.Save(strSavePathFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+                  break;
+              case "image/gif":
+                  bitmap.Save(strSavePathFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+                  break;
+              case "image/x-png":
+                  bitmap.Save(strSavePathFile, System.Drawing.Imaging.ImageFormat.Png);
+                  break;
+              case "image/bmp":
+                  bitmap.Save(strSavePathFile, System.Drawing.Imaging.ImageFormat.Bmp);
+                  break;
+          }
+
+          objGraphics.Dispose();
+          bitmap.Dispose();
+          objImage.Dispose();
+      }
+      
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace teldanor
+{
+    public class admin_admin : pop_admin
+    {
+        protected System.Web.UI.WebControls.DataGrid grid;
+
+        private void Page_Load(object sender, System.EventArgs e)
+        {
+            if (!Page.IsPostBack)
+            {
+                AdminCookie();
+                Bind();
+            }
+        }
+
+        private void Bind()
+        {
+            dt1 = DAL.DA.dataTable("select * from king_admin");
+            grid.DataSource = dt1;
+            grid.DataBind();
+        }
+        override protected void OnInit(EventArgs e)
+        {
+            InitializeComponent();
+            base.OnInit(e);
+        }
+        private void InitializeComponent()
+        {
+            this.grid.ItemCreated += new System.Web.UI.WebControls.DataGridItemEventHandler(this.grid_ItemCreated);
+            this.grid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.grid_PageIndexChanged);
+            this.grid.DeleteCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.grid_DeleteCommand);
+            this.Load += new System.EventHandler(this.Page_Load);
+
+        }
+
+
+        private void grid_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
+        {
+            grid.CurrentPageIndex = e.NewPageIndex;
+            Bind();
+        }
+        private void grid_ItemCreated(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
+        {
+            if (e.Item.ItemType == (ListItemType.Item) || e.Item.ItemType == (ListItemType.AlternatingItem) || e.Item.ItemType == (ListItemType.EditItem))
+            {
+                TableCell tc = e.Item.Cells[4];
+                LinkButton lb;
+                lb = (LinkButton)tc.Controls[0];
+                lb.Attributes.Add("onclick", "return confirm('确定删除选定记录吗?')");
+                lb.Text = "删除";
+            }
+        }
+        private void grid_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
+        {
+
+            string id = grid.DataKeys[e.Item.ItemIndex].ToString();
+            if (user1 != app.APP.getString("select username from king_admin where id=" + id + ""))
+            {
+                string sql;
+                sql = "delete from king_admin where id=" + id + "";
+                DAL.DA.excuteSql(sql);
+                Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功！');location.href=('admin_admin.aspx');</script>");
+            }
+        }
+    }
+}

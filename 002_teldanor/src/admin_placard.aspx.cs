@@ -1,0 +1,63 @@
+namespace teldanor
+{
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using System.Web.UI;
+	using BLL;
+	using DAL;
+	using app;
+
+
+	/// <summary>
+	///	admin_placard 的摘要说明。
+	/// </summary>
+	public class admin_placard : pop_admin 
+	{
+		protected FreeTextBoxControls.FreeTextBox FreeTextBox1;
+		protected System.Web.UI.HtmlControls.HtmlInputButton Submit1;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			if(! Page.IsPostBack ) {
+				AdminCookie(); 
+				FreeTextBox1.Text =APP.getString("select siteplacard from king_setup");
+			
+			}	
+
+		}
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Submit1.ServerClick += new System.EventHandler(this.Submit1_ServerClick);
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+
+		private void Submit1_ServerClick(object sender, System.EventArgs e)
+		{
+			string app;
+			app="update king_setup set siteplacard='"+ FreeTextBox1.Text.Replace("'", "''") +"'";
+			DA.excuteSql(app);
+			Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('修改成功！');location.href=('admin_placard.aspx');</script>");
+		}
+		
+
+	}
+}

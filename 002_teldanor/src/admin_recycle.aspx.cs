@@ -1,0 +1,134 @@
+namespace teldanor
+{
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using System.Web.UI;
+	using BLL;
+	using DAL;
+	/// <summary>
+	///	admin_recycle 的摘要说明。 
+	/// </summary>
+	public class admin_recycle : pop_admin 
+	{
+        protected DataGrid grid;
+        protected int page1 = 0;
+		protected int c1 = 0;
+		protected string b1="";
+		protected string b2="";
+		protected string b3="";
+		protected string pot1="";
+		protected string areaid="";
+
+
+		private void Page_Load(object sender, System.EventArgs e) {
+			if(!Page.IsPostBack) {
+				AdminCookie(); 
+				Bind("def");
+			}	
+		}
+
+		private void Bind (string b) {
+			string a = "";
+			if(b=="def"){
+				a="select * from king_info_recycle";
+			}
+			else{
+				a="select * from king_info_recycle where  title like '%" + ("" + Request["keyword"]).Replace("'", "''") + "%'";
+			}
+			grid.DataSource = DA.dataTable(a);
+			grid.DataBind();
+        }
+
+		public string Format(object a)
+		{
+			string c;
+			c=a.ToString();
+			if (c.Length>100) c=c.Substring(0,100) + "...";
+			return c;
+		}
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e) {
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.grid.ItemCreated += new System.Web.UI.WebControls.DataGridItemEventHandler(this.grid_ItemCreated);
+			this.grid.ItemCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.grid_ItemCommand);
+			this.grid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.grid_PageIndexChanged);
+			this.grid.DeleteCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.grid_DeleteCommand);
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+
+		private void grid_ItemCreated(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
+		{
+			if (e.Item.ItemType== ListItemType.Item || e.Item.ItemType== ListItemType.AlternatingItem || e.Item.ItemType== ListItemType.SelectedItem)
+			{
+				TableCell MyTableCell; 
+				MyTableCell =(TableCell)((System.Web.UI.WebControls.TableRow)(e.Item)).Cells[3];
+
+				LinkButton lb=((LinkButton)((System.Web.UI.WebControls.TableCell)(MyTableCell)).Controls[0]);
+				lb.Attributes.Add("onclick","return confirm('确定还原选定记录吗?')");
+				lb.Text="还原";
+
+				MyTableCell =(TableCell)((System.Web.UI.WebControls.TableRow)(e.Item)).Cells[4];
+
+				LinkButton lb2=((LinkButton)((System.Web.UI.WebControls.TableCell)(MyTableCell)).Controls[0]);
+				lb2.Attributes.Add("onclick","return confirm('确定删除选定记录吗?')");
+				lb2.Text="删除";
+                
+			}
+
+            
+		}
+
+		private void grid_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
+		{
+			string mat = grid.DataKeys[e.Item.ItemIndex].ToString();
+			string app2="delete from king_info_recycle where mat_no=" + mat + "";
+			DA.excuteSql(app2);
+			Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功！');location.href=('admin_recycle.aspx');</script>");
+				
+		}
+
+		private void Submit_Click(object sender, System.EventArgs e)
+		{
+			Bind("search");
+		}
+
+		private void grid_ItemCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
+		{
+			if (e.CommandName =="recycle")
+			{
+				string app="";
+				string app2="";
+
+				string mat3=grid.DataKeys[e.Item.ItemIndex].ToString();
+				app="insert into king_info(cla1_no,pot,title,desp,req_dt,[check],publisher,hit,lastip) select  cla1_no,pot,title,desp,req_dt,[check],publisher,hit,lastip from king_info_recycle where  mat_no=" + mat3  +"";
+				app2="delete from king_info_recycle where mat_no=" + mat3 + "";
+				DA.excuteSql(app);
+				DA.excuteSql(app2);
+				Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('还原成功！');location.href=('admin_recycle.aspx');</script>");
+			}
+		}
+
+		private void grid_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
+		{
+			grid.CurrentPageIndex = e.NewPageIndex;
+			Bind("def");
+		}
+	}
+}
