@@ -4,7 +4,6 @@ namespace teldanor
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using BLL;
 	using DAL;
 	using app;
     

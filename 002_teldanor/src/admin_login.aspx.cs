@@ -6,7 +6,6 @@ namespace teldanor
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.Security;
-	using BLL;
 	using DAL;
 	using app;
 

@@ -5,7 +5,6 @@ namespace teldanor
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using System.Web.UI;
-	using BLL;
 	using DAL;
 
 

@@ -40,7 +40,7 @@ namespace teldanor
 			Response.Write("<TABLE cellSpacing=0 cellPadding=0 border=0>");
 			Response.Write("<TBODY>");
 			Response.Write("<TR>");
-			Response.Write("<TD class=BgImgP colSpan=2><A href=" + dr1["file_path"].ToString() + "" + dr1["mat_no"].ToString()+ ".html target='_blank'><img src='/"+dr1["spic_path"].ToString() +"' "+ 
+			Response.Write("<TD class=BgImgP colSpan=2><A href=show.aspx?mid=" + dr1["mat_no"].ToString() + " target='_blank'><img src='/"+dr1["spic_path"].ToString() +"' "+ 
 				" border=0></a></TD>");
 			Response.Write("</TR>");
 			Response.Write("</TBODY>");

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace teldanor.Tests
+{
+    // Starts the site with ./start on a free loopback port and a fresh database; stops it after the tests.
+    public class SiteFixture : IDisposable
+    {
+        public readonly string Root, WebRoot, BaseUrl;
+        private readonly Process site;
+
+        public SiteFixture()
+        {
+            Root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(Root, "start"))) Root = Path.GetDirectoryName(Root.TrimEnd('/'));
+            WebRoot = Path.Combine(Root, "002_teldanor", "src");
+            foreach (string f in Directory.GetFiles(Path.Combine(WebRoot, "App_Data"), "teldanor.db*")) File.Delete(f);
+            int port = FreePort();
+            BaseUrl = "http://127.0.0.1:" + port + "/";
+            site = Process.Start(new ProcessStartInfo("bash", "start " + port) { WorkingDirectory = Root, UseShellExecute = false });
+            using (Browser b = new Browser(this))
+            {
+                for (int i = 0; ; i++)
+                {
+                    try { if (b.Get("index.aspx").Contains("</html>")) break; }
+                    catch (Exception) when (i < 120) { }
+                    System.Threading.Thread.Sleep(1000);
+                }
+            }
+        }
+
+        private static int FreePort()
+        {
+            for (int tries = 0; ; tries++)
+            {
+                TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+                l.Start();
+                int port = ((IPEndPoint)l.LocalEndpoint).Port;
+                l.Stop();
+                if (port < 64000) return port;
+            }
+        }
+
+        // Runs SQL on the site's database; returns the first column of the first row.
+        public object Sql(string sql, params object[] values)
+        {
+            using (SqliteConnection c = new SqliteConnection("Data Source=" + Path.Combine(WebRoot, "App_Data", "teldanor.db")))
+            {
+                c.Open();
+                SqliteCommand cmd = new SqliteCommand(sql, c);
+                foreach (object v in values) cmd.Parameters.Add(new SqliteParameter { Value = v });
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        public void Dispose()
+        {
+            Process.Start("kill", site.Id.ToString()).WaitForExit();
+            site.WaitForExit(20000);
+        }
+    }
+
+    [CollectionDefinition("site")]
+    public class SiteCollection : ICollectionFixture<SiteFixture> { }
+
+    // A browser: keeps cookies, follows redirects, and posts forms back with their hidden fields.
+    public class Browser : IDisposable
+    {
+        public readonly CookieContainer Cookies = new CookieContainer();
+        private readonly HttpClient client;
+        public string Html = "";
+        public Uri Address;
+
+        public Browser(SiteFixture site, bool followRedirects = true)
+        {
+            client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = followRedirects });
+            client.BaseAddress = new Uri(site.BaseUrl);
+            client.Timeout = TimeSpan.FromSeconds(120);
+        }
+
+        public HttpResponseMessage Send(HttpRequestMessage request)
+        {
+            HttpResponseMessage r = client.SendAsync(request).Result;
+            Address = r.RequestMessage.RequestUri;
+            Html = r.Content.ReadAsStringAsync().Result;
+            return r;
+        }
+
+        public string Get(string url)
+        {
+            Send(new HttpRequestMessage(HttpMethod.Get, url));
+            return Html;
+        }
+
+        // Posts the current page's form back: its hidden fields, then the given fields (control name => value).
+        public string PostBack(IDictionary<string, string> fields, string eventTarget = "")
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+            form["__EVENTTARGET"] = eventTarget;
+            foreach (KeyValuePair<string, string> f in fields) form[f.Key] = f.Value;
+            return Post(Address.PathAndQuery.TrimStart('/'), new FormUrlEncodedContent(form));
+        }
+
+        public string Post(string url, HttpContent content)
+        {
+            Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = content });
+            return Html;
+        }
+
+        public void Dispose() { client.Dispose(); }
+    }
+}
