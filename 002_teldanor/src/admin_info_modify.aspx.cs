@@ -115,6 +115,7 @@ namespace teldanor
             switch (type)
 			{
 				case "image/pjpeg":
+				case "image/jpeg":
 					iDestination.Save(strSavePathFile,System.Drawing.Imaging.ImageFormat.Jpeg);
 					break;
 				case "image/gif":
@@ -193,12 +194,12 @@ namespace teldanor
                     attname2 += ".jpg";
                     string contentType = src2.PostedFile.ContentType.ToLower();
 
-                    src2.PostedFile.SaveAs(HttpContext.Current.Server.MapPath("upimage\\" + attname2));
+                    src2.PostedFile.SaveAs(HttpContext.Current.Server.MapPath("upimage/" + attname2));
 
                     string attUrlServer = Server.MapPath("upimage");
 
-                    string attUrl_big = attUrlServer + "\\" + attname2;
-                    attUrl = attUrlServer + "\\s" + attname2;
+                    string attUrl_big = attUrlServer + "/" + attname2;
+                    attUrl = attUrlServer + "/s" + attname2;
                     attUrl2 = "upimage/s" + attname2;
                     attUrl3 = "upimage/" + attname2;
                     myGetThumbnailImage(contentType, attUrl_big, attUrl, 100, 100, "#FFFFFF");

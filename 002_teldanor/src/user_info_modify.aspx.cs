@@ -101,6 +101,7 @@ namespace teldanor {
 			switch(type)
 			{
 				case "image/pjpeg":
+				case "image/jpeg":
 				case "image/gif":
 					dImage.Save(strSavePathFile,System.Drawing.Imaging.ImageFormat.Jpeg);
 					break;
@@ -158,12 +159,12 @@ namespace teldanor {
 				img_year = img_year+".jpg";
 				//缩略图
 				string myType = src2.PostedFile.ContentType.ToLower();	
-				src2.PostedFile.SaveAs(HttpContext.Current.Server.MapPath("upimage\\"+img_year));
+				src2.PostedFile.SaveAs(HttpContext.Current.Server.MapPath("upimage/"+img_year));
 				//获取上传目录的文件夹名及完整的路径
 				string hostPath = Server.MapPath("upimage");
 				//获取文件名
-				string strServerFile = hostPath + "\\" + img_year;
-				string strSavePathFile = hostPath + "\\s" + img_year;
+				string strServerFile = hostPath + "/" + img_year;
+				string strSavePathFile = hostPath + "/s" + img_year;
 				mat_path = "upimage/s"+img_year;
 				mat_path7 = "upimage/"+img_year;
 
