@@ -1,0 +1,1 @@
+<%@ Page Language="c#" Inherits="teldanor.user_loginout" %>
