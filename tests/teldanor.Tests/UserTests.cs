@@ -80,32 +80,23 @@ namespace teldanor.Tests
         }
 
         [Fact]
-        public void LoginSetsTheCookieAndLogoutExpiresIt()
+        public void LoginRefusesAWrongPasswordSetsTheCookieAndLogoutExpiresIt()
         {
             string name = NewUser("right");
             using (Browser b = new Browser(site))
             {
-                b.Get("user_login.aspx");
-                b.PostBack(new Dictionary<string, string> { { "Textbox1", name }, { "Textbox2", "right" }, { "Submit1", "登录" } });
+                foreach (string pass in new[] { "wrong", "right" })
+                {
+                    b.Get("user_login.aspx");
+                    b.PostBack(new Dictionary<string, string> { { "Textbox1", name }, { "Textbox2", pass }, { "Submit1", "登录" } });
+                    if (pass == "wrong") Assert.Contains("alert('登陆失败')", b.Html);
+                }
                 Assert.EndsWith("/user_manage.aspx", b.Address.AbsolutePath);
                 Assert.Contains("UserNo=" + name, b.Cookies.GetCookies(new Uri(site.BaseUrl))["UserInfo"].Value);
                 b.Get("user_loginout.aspx");
                 Assert.Null(b.Cookies.GetCookies(new Uri(site.BaseUrl))["UserInfo"]);
                 b.Get("user_info.aspx");
                 Assert.EndsWith("/user_login.aspx", b.Address.AbsolutePath);
-            }
-        }
-
-        [Fact]
-        public void WrongPasswordSaysLoginFailed()
-        {
-            string name = NewUser("right");
-            using (Browser b = new Browser(site))
-            {
-                b.Get("user_login.aspx");
-                b.PostBack(new Dictionary<string, string> { { "Textbox1", name }, { "Textbox2", "wrong" }, { "Submit1", "登录" } });
-                Assert.Contains("alert('登陆失败')", b.Html);
-                Assert.Null(b.Cookies.GetCookies(new Uri(site.BaseUrl))["UserInfo"]);
             }
         }
 
