@@ -24,6 +24,18 @@ namespace teldanor.Tests
             return (long)site.Sql("select id from king_admin where username=?", name);
         }
 
+        // A category and an entry, both named name, with a vote and a reply; returns the entry's id.
+        private long Entry(string name, out long cid)
+        {
+            site.Sql("insert into king_cla(cla1_name) values(?)", name);
+            cid = (long)site.Sql("select cla1_no from king_cla where cla1_name=?", name);
+            site.Sql("insert into king_info(cla1_no,title,desp,publisher) values(?,?,'text','bob')", cid, name);
+            long mid = (long)site.Sql("select mat_no from king_info where title=?", name);
+            site.Sql("insert into king_vote(mid) values(?)", mid);
+            site.Sql("insert into king_reply(body) values(?)", mid);
+            return mid;
+        }
+
         private Browser AsAdmin(string name = "admin", long id = 1)
         {
             Browser b = new Browser(site);
@@ -136,12 +148,8 @@ namespace teldanor.Tests
         public void CategoriesAreCountedRenamedAndDeletedWithTheirEntries()
         {
             string name = Unique("cat");
-            site.Sql("insert into king_cla(cla1_name) values(?)", name);
-            long cid = (long)site.Sql("select cla1_no from king_cla where cla1_name=?", name);
-            site.Sql("insert into king_info(cla1_no,title) values(?,'a'),(?,'b')", cid, cid);
-            long mid = (long)site.Sql("select max(mat_no) from king_info");
-            site.Sql("insert into king_vote(mid) values(?)", mid);
-            site.Sql("insert into king_reply(body) values(?)", mid);
+            long cid, mid = Entry(name, out cid);
+            site.Sql("insert into king_info(cla1_no) values(?)", cid);
             using (Browser b = AsAdmin())
             {
                 b.Get("admin_class.aspx");
@@ -175,12 +183,7 @@ namespace teldanor.Tests
         public void EntriesAreSearchedModifiedAndRecycled()
         {
             string title = Unique("entry");
-            site.Sql("insert into king_cla(cla1_name) values(?)", title);
-            long cid = (long)site.Sql("select cla1_no from king_cla where cla1_name=?", title);
-            site.Sql("insert into king_info(cla1_no,title,desp,publisher) values(?,?,'text','bob')", cid, title);
-            long mid = (long)site.Sql("select mat_no from king_info where title=?", title);
-            site.Sql("insert into king_vote(mid) values(?)", mid);
-            site.Sql("insert into king_reply(body) values(?)", mid);
+            long cid, mid = Entry(title, out cid);
             using (Browser b = AsAdmin())
             {
                 b.Get("admin_info.aspx");
