@@ -1,4 +1,4 @@
-<%@ Page Language="c#" AutoEventWireup="false" Inherits="teldanor.admin_index_left" %>
+<%@ Page Language="c#" Inherits="teldanor.admin_index_left" %>
 <html>
 <head><meta charset="utf-8"></head>
 <body>
