@@ -1,0 +1,5 @@
+<%@ Page Language="c#" AutoEventWireup="false" Inherits="webUI.test" %>
+<html>
+<head><meta charset="utf-8"><title><%=kg_title%></title></head>
+<body><%=kg_title%></body>
+</html>
