@@ -92,7 +92,7 @@ namespace teldanor {
 		private void Submit1_ServerClick(object sender, System.EventArgs e)
 		{
 		if (Textbox3.Text.Trim().Replace("'"," ").Length>500)
-			base.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('字数超过500字)！');location.href=('display.aspx?id=" + GuestId + "');</script>");
+			base.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('字数超过500字)！');location.href=('guest_show.aspx?id=" + GuestId + "');</script>");
 		else
 		{
 		string lyxResul;
