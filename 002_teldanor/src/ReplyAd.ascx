@@ -1,4 +1,4 @@
-<%@ Control Language="c#" AutoEventWireup="false" Inherits="teldanor.ReplyAd" %>
+<%@ Control Language="c#" Inherits="teldanor.ReplyAd" %>
 <script type="text/javascript">
 function checkReplyEmpty() {
   if (document.getElementById('<%=Text2.ClientID%>').value == '' || document.getElementById('<%=TEXTAREA1.ClientID%>').value == '') {

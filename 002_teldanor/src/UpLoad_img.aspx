@@ -1,4 +1,4 @@
-<%@ Page Language="c#" AutoEventWireup="false" Inherits="teldanor.UpLoad_img" %>
+<%@ Page Language="c#" Inherits="teldanor.UpLoad_img" %>
 <html>
 <head><meta charset="utf-8"><title>上传图片</title></head>
 <body>

@@ -1,4 +1,4 @@
-<%@ Page Language="c#" AutoEventWireup="false" Inherits="teldanor.guest_add" %>
+<%@ Page Language="c#" Inherits="teldanor.guest_add" %>
 <%@ Register TagPrefix="uc1" TagName="header2" Src="header2.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="footer" Src="footer.ascx" %>
 <%@ Register TagPrefix="FTB" Namespace="FreeTextBoxControls" Assembly="FreeTextBox" %>

@@ -1,4 +1,4 @@
-<%@ Control Language="c#" AutoEventWireup="false" Inherits="teldanor.p_left" %>
+<%@ Control Language="c#" Inherits="teldanor.p_left" %>
 <table width="100%" border="0">
   <tr><td><a href="p_about.aspx">关于我们</a></td></tr>
   <tr><td><a href="p_mz.aspx">免责声明</a></td></tr>

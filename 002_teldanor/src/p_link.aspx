@@ -1,4 +1,4 @@
-<%@ Page Language="c#" AutoEventWireup="false" Inherits="teldanor.p_link" %>
+<%@ Page Language="c#" Inherits="teldanor.p_link" %>
 <%@ Register TagPrefix="uc1" TagName="header2" Src="header2.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="footer" Src="footer.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="p_left" Src="p_left.ascx" %>

@@ -1,4 +1,4 @@
-<%@ Page Language="c#" AutoEventWireup="false" Inherits="teldanor.show" %>
+<%@ Page Language="c#" Inherits="teldanor.show" %>
 <%@ Register TagPrefix="uc1" TagName="header2" Src="header2.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="footer" Src="footer.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="ReplyAd" Src="ReplyAd.ascx" %>

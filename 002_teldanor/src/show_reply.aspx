@@ -1,4 +1,4 @@
-<%@ Page Language="c#" AutoEventWireup="false" Inherits="teldanor.show_reply" %>
+<%@ Page Language="c#" Inherits="teldanor.show_reply" %>
 <%@ Register TagPrefix="uc1" TagName="header2" Src="header2.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="footer" Src="footer.ascx" %>
 <html>

@@ -1,4 +1,4 @@
-<%@ Page Language="c#" AutoEventWireup="false" Inherits="teldanor.vote" %>
+<%@ Page Language="c#" Inherits="teldanor.vote" %>
 <html>
 <head><meta charset="utf-8"><title>投票</title></head>
 <body>

@@ -1,4 +1,4 @@
-<%@ Page Language="c#" AutoEventWireup="false" Inherits="webUI.test" %>
+<%@ Page Language="c#" Inherits="webUI.test" %>
 <html>
 <head><meta charset="utf-8"><title><%=kg_title%></title></head>
 <body><%=kg_title%></body>
