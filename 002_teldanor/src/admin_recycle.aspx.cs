@@ -12,6 +12,7 @@ namespace teldanor
 	public class admin_recycle : pop_admin 
 	{
         protected DataGrid grid;
+		protected System.Web.UI.WebControls.Button Submit;
         protected int page1 = 0;
 		protected int c1 = 0;
 		protected string b1="";
@@ -63,6 +64,7 @@ namespace teldanor
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			Submit.Click += new System.EventHandler(Submit_Click);
 			this.grid.ItemCreated += new System.Web.UI.WebControls.DataGridItemEventHandler(this.grid_ItemCreated);
 			this.grid.ItemCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.grid_ItemCommand);
 			this.grid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.grid_PageIndexChanged);
