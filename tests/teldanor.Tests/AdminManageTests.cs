@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace teldanor.Tests
@@ -12,21 +10,9 @@ namespace teldanor.Tests
         private readonly SiteFixture site;
         public AdminManageTests(SiteFixture site) { this.site = site; }
 
-        private Browser Admin()
-        {
-            Browser b = new Browser(site);
-            b.Cookies.Add(new Uri(site.BaseUrl), new Cookie("AdminInfo", "UserName=admin&UserID=1"));
-            return b;
-        }
+        private Browser Admin() { return site.As("AdminInfo", "UserName=admin&UserID=1"); }
 
-        private static string U() { return Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-        // Clicks the n-th link button of the grid row that shows text.
-        private static string Click(Browser b, string text, int n = 0)
-        {
-            string row = Regex.Match(b.Html, "<tr>((?:(?!</tr>).)*" + Regex.Escape(text) + "(?:(?!</tr>).)*)</tr>", RegexOptions.Singleline).Groups[1].Value;
-            return b.PostBack(new Dictionary<string, string>(), Regex.Matches(row, "__doPostBack\\(&#39;([^&]+)&#39;")[n].Groups[1].Value);
-        }
+        private static string U() { return SiteFixture.Unique(""); }
 
         private long Count(string sql, params object[] values) { return (long)site.Sql(sql, values); }
 
@@ -41,11 +27,11 @@ namespace teldanor.Tests
                 b.PostBack(new Dictionary<string, string> { { "keyword", u + "甲" }, { "Submit", "搜索" } });
                 Assert.Contains(u + "甲", b.Html);
                 Assert.DoesNotContain(u + "乙", b.Html);
-                Assert.Contains("alert('还原成功！')", Click(b, u + "甲"));
+                Assert.Contains("alert('还原成功！')", b.Click(u + "甲"));
                 Assert.Equal(1L, Count("select count(*) from king_info where title=?", u + "甲"));
                 b.Get("admin_recycle.aspx");
                 Assert.DoesNotContain(u + "甲", b.Html);
-                Assert.Contains("alert('删除成功！')", Click(b, u + "乙", 1));
+                Assert.Contains("alert('删除成功！')", b.Click(u + "乙", 1));
                 Assert.Equal(0L, Count("select count(*) from king_info_recycle where title like ?", u + "%"));
                 Assert.Equal(0L, Count("select count(*) from king_info where title=?", u + "乙"));
             }
@@ -63,7 +49,7 @@ namespace teldanor.Tests
                 string html = b.Get("admin_reply.aspx");
                 Assert.Contains("<td>新" + u + "</td><td><a href=# target=_blank>题" + u + "</a></td>", html);
                 Assert.True(html.IndexOf("新" + u) < html.IndexOf("旧" + u));
-                Assert.Contains("alert('删除成功！')", Click(b, "旧" + u));
+                Assert.Contains("alert('删除成功！')", b.Click("旧" + u));
                 Assert.Equal(0L, Count("select count(*) from king_reply where huifu=?", "旧" + u));
                 Assert.Equal(1L, Count("select count(*) from king_reply where huifu=?", "新" + u));
             }
@@ -78,8 +64,9 @@ namespace teldanor.Tests
             site.Sql("insert into king_vote(mid,publisher) values(?,?)", mid, "v" + u);
             using (Browser b = Admin())
             {
-                Assert.Contains("<td>票" + u + "</td><td>v" + u + "</td>", b.Get("admin_vote.aspx"));
-                Assert.Contains("alert('删除成功！')", Click(b, "v" + u));
+                b.Get("admin_vote.aspx");
+                b.Row("<td>票" + u + "</td><td>v" + u + "</td>");
+                Assert.Contains("alert('删除成功！')", b.Click("v" + u));
                 Assert.Equal(0L, Count("select count(*) from king_vote where publisher=?", "v" + u));
             }
         }
@@ -92,7 +79,8 @@ namespace teldanor.Tests
             long id = (long)site.Sql("select user_id from king_user where user_no=?", u);
             using (Browser b = Admin())
             {
-                Assert.Contains("<td>" + u + "</td><td><a href=admin_user_modify.aspx?id=" + id + ">修改</a>", b.Get("admin_user.aspx"));
+                b.Get("admin_user.aspx");
+                b.Row("<td>" + u + "</td><td><a href=admin_user_modify.aspx?id=" + id + ">修改</a>");
                 Assert.Contains("value=\"old@x.com\"", b.Get("admin_user_modify.aspx?id=" + id));
                 b.PostBack(new Dictionary<string, string> { { "Text3", "new@x.com" }, { "Password1", "" }, { "Submit1", "修改" } });
                 Assert.Contains("alert('修改成功！')", b.Html);
@@ -102,7 +90,7 @@ namespace teldanor.Tests
                 b.PostBack(new Dictionary<string, string> { { "Text3", "new@x.com" }, { "Password1", "admin" }, { "Password2", "admin" }, { "Submit1", "修改" } });
                 Assert.Equal("21232F297A57A5A743894A0E4A801FC3", site.Sql("select stone from king_user where user_id=?", id));
                 b.Get("admin_user.aspx");
-                Assert.Contains("alert('删除成功！')", Click(b, "<td>" + u + "</td>"));
+                Assert.Contains("alert('删除成功！')", b.Click("<td>" + u + "</td>"));
                 Assert.Equal(0L, Count("select count(*) from king_user where user_no=?", u));
             }
         }
@@ -126,7 +114,7 @@ namespace teldanor.Tests
                 Assert.Contains("管理员回复: <br>第二<br>行", b.Get("admin_guest_reply.aspx?id=" + id));
                 Assert.Equal(1L, Count("select count(*) from guest_reply where body=? and name='admin'", id));
                 b.Get("admin_guest.aspx");
-                Assert.Contains("alert('删除成功')", Click(b, "留" + u));
+                Assert.Contains("alert('删除成功')", b.Click("留" + u));
                 Assert.Equal(0L, Count("select count(*) from guest_reply where body=?", id));
                 Assert.Equal(0L, Count("select count(*) from guest_book where id=?", id));
             }
@@ -141,7 +129,7 @@ namespace teldanor.Tests
             {
                 string html = b.Get("admin_contactus.aspx");
                 Assert.True(html.IndexOf("乙" + u) > 0 && html.IndexOf("乙" + u) < html.IndexOf("甲" + u));
-                Assert.Contains("alert('删除成功！')", Click(b, "甲" + u));
+                Assert.Contains("alert('删除成功！')", b.Click("甲" + u));
                 Assert.Equal(0L, Count("select count(*) from king_contactus where c_name=?", "甲" + u));
                 Assert.Equal(1L, Count("select count(*) from king_contactus where c_name=?", "乙" + u));
             }

@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Net;
-using System.Net.Http;
-using System.Net.Http.Headers;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -14,8 +10,6 @@ namespace teldanor.Tests
     {
         private readonly SiteFixture site;
         public AdminTests(SiteFixture site) { this.site = site; }
-
-        private static string Unique(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
         // A king_admin row whose password is "admin"; returns its id.
         private long NewAdmin(string name)
@@ -36,12 +30,7 @@ namespace teldanor.Tests
             return mid;
         }
 
-        private Browser AsAdmin(string name = "admin", long id = 1)
-        {
-            Browser b = new Browser(site);
-            b.Cookies.Add(new Uri(site.BaseUrl), new Cookie("AdminInfo", "UserName=" + name + "&UserID=" + id));
-            return b;
-        }
+        private Browser AsAdmin(string name = "admin", long id = 1) { return site.As("AdminInfo", "UserName=" + name + "&UserID=" + id); }
 
         private static string Login(Browser b, string name, string password)
         {
@@ -49,23 +38,10 @@ namespace teldanor.Tests
             return b.PostBack(new Dictionary<string, string> { { "userName", name }, { "passWord", password }, { "Submit", "登录" } });
         }
 
-        // Pages the current grid forward until a row holds text; returns that row's postback targets.
-        private static string[] Row(Browser b, string text)
-        {
-            Match row;
-            while (!(row = Regex.Match(b.Html, "<tr>((?!</tr>).)*" + Regex.Escape(text) + "((?!</tr>).)*</tr>", RegexOptions.Singleline)).Success)
-            {
-                Match next = Regex.Match(b.Html, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;&#39;\\)\">&gt;");
-                Assert.True(next.Success, text);
-                b.PostBack(new Dictionary<string, string>(), next.Groups[1].Value);
-            }
-            return Regex.Matches(row.Value, "__doPostBack\\(&#39;([^&]+)&#39;").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
-        }
-
         [Fact]
         public void LoginCountsTheVisitAndLogoutLocksThePagesAgain()
         {
-            string name = Unique("adm");
+            string name = SiteFixture.Unique("adm");
             NewAdmin(name);
             using (Browser b = new Browser(site))
             {
@@ -107,7 +83,7 @@ namespace teldanor.Tests
         [Fact]
         public void AdminsAreAddedOnceAndDeletedButNotOneself()
         {
-            string name = Unique("new");
+            string name = SiteFixture.Unique("new");
             using (Browser b = AsAdmin())
             {
                 Dictionary<string, string> add = new Dictionary<string, string> { { "Text1", name }, { "Password1", "pw" }, { "Password2", "pw" }, { "Submit1", "添加" } };
@@ -119,10 +95,10 @@ namespace teldanor.Tests
                 Assert.Equal(1L, site.Sql("select count(*) from king_admin where username=?", name));
 
                 b.Get("admin_admin.aspx");
-                b.PostBack(new Dictionary<string, string>(), Row(b, "<td>admin</td>")[0]);
+                b.Click("<td>admin</td>");
                 Assert.DoesNotContain("删除成功", b.Html);
                 b.Get("admin_admin.aspx");
-                Assert.Contains("alert('删除成功！')", b.PostBack(new Dictionary<string, string>(), Row(b, name)[0]));
+                Assert.Contains("alert('删除成功！')", b.Click(name));
                 Assert.Equal(0L, site.Sql("select count(*) from king_admin where username=?", name));
                 Assert.Equal(1L, site.Sql("select count(*) from king_admin where username='admin'"));
             }
@@ -131,7 +107,7 @@ namespace teldanor.Tests
         [Fact]
         public void ChangedPasswordReplacesTheOldOne()
         {
-            string name = Unique("pw");
+            string name = SiteFixture.Unique("pw");
             using (Browser b = AsAdmin(name, NewAdmin(name)))
             {
                 b.Get("admin_modify_password.aspx");
@@ -147,19 +123,19 @@ namespace teldanor.Tests
         [Fact]
         public void CategoriesAreCountedRenamedAndDeletedWithTheirEntries()
         {
-            string name = Unique("cat");
+            string name = SiteFixture.Unique("cat");
             long cid, mid = Entry(name, out cid);
             site.Sql("insert into king_info(cla1_no) values(?)", cid);
             using (Browser b = AsAdmin())
             {
                 b.Get("admin_class.aspx");
-                b.PostBack(new Dictionary<string, string>(), Row(b, name)[0]);
+                b.Click(name);
                 Assert.Matches("value=\"" + name + "\".*删除</a></td><td>2</td>", b.Html);
-                string box = Regex.Match(b.Html, "value=\"" + name + "\" name=\"([^\"]+)\"").Groups[1].Value, update = Row(b, name)[0];
+                string box = Regex.Match(b.Html, "value=\"" + name + "\" name=\"([^\"]+)\"").Groups[1].Value, update = b.Row(name)[0];
                 Assert.Contains("alert('不能输入空内容')", b.PostBack(new Dictionary<string, string> { { box, "" } }, update));
                 Assert.Contains("alert('更改成功')", b.PostBack(new Dictionary<string, string> { { box, name + "x" } }, update));
                 Assert.Equal(name + "x", site.Sql("select cla1_name from king_cla where cla1_no=?", cid));
-                Assert.Contains("alert('删除成功！')", b.PostBack(new Dictionary<string, string>(), Row(b, name + "x")[1]));
+                Assert.Contains("alert('删除成功！')", b.Click(name + "x", 1));
                 Assert.Equal(0L, site.Sql("select (select count(*) from king_cla where cla1_no=?)+(select count(*) from king_info where cla1_no=?)+(select count(*) from king_vote where mid=?)+(select count(*) from king_reply where body=?)", cid, cid, mid, mid));
             }
         }
@@ -167,7 +143,7 @@ namespace teldanor.Tests
         [Fact]
         public void CategoryIsAddedOnce()
         {
-            string name = Unique("cat");
+            string name = SiteFixture.Unique("cat");
             Dictionary<string, string> add = new Dictionary<string, string> { { "LbNews_ClassName", name }, { "Submit", "添加" } };
             using (Browser b = AsAdmin())
             {
@@ -182,7 +158,7 @@ namespace teldanor.Tests
         [Fact]
         public void EntriesAreSearchedModifiedAndRecycled()
         {
-            string title = Unique("entry");
+            string title = SiteFixture.Unique("entry");
             long cid, mid = Entry(title, out cid);
             using (Browser b = AsAdmin())
             {
@@ -192,15 +168,8 @@ namespace teldanor.Tests
                 Assert.Single(Regex.Matches(b.Html, "admin_info_modify"));
 
                 Assert.Contains("value=\"" + title + "\"", b.Get("admin_info_modify.aspx?id=" + mid));
-                MultipartFormDataContent form = new MultipartFormDataContent();
-                foreach (Match m in Regex.Matches(b.Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-                    form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
-                foreach (string[] f in new[] { new[] { "DropDownList1", cid.ToString() }, new[] { "textbox1", title + "x" }, new[] { "freetextbox2", "new text" }, new[] { "Dropdownlist4", "3" }, new[] { "CheckBox1", "on" }, new[] { "Submit1", "修改" } })
-                    form.Add(new StringContent(f[1]), f[0]);
-                ByteArrayContent file = new ByteArrayContent(new byte[0]);
-                file.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"src2\"", FileName = "\"\"" };
-                form.Add(file);
-                Assert.Contains("alert('修改成功！')", b.Post("admin_info_modify.aspx?id=" + mid, form));
+                b.PostFile(new Dictionary<string, string> { { "DropDownList1", cid.ToString() }, { "textbox1", title + "x" }, { "freetextbox2", "new text" }, { "Dropdownlist4", "3" }, { "CheckBox1", "on" }, { "Submit1", "修改" } }, "src2", "", new byte[0], "application/octet-stream");
+                Assert.Contains("alert('修改成功！')", b.Html);
                 Assert.Equal("new text|3|1|0", site.Sql("select desp||'|'||top1||'|'||[check]||'|'||ispic from king_info where title=?", title + "x"));
                 b.Get("admin_info_modify.aspx?id=" + mid);
                 b.PostBack(new Dictionary<string, string>(), "Button1");
@@ -208,7 +177,7 @@ namespace teldanor.Tests
 
                 b.PostBack(new Dictionary<string, string> { { "keyword", title + "x" }, { "Submit", "搜索" } });
                 Assert.Contains("已审核", b.Html);
-                Assert.Contains("alert('删除成功！')", b.PostBack(new Dictionary<string, string>(), Row(b, title + "x")[0]));
+                Assert.Contains("alert('删除成功！')", b.Click(title + "x"));
                 Assert.Equal("new text", site.Sql("select desp from king_info_recycle where title=?", title + "x"));
                 Assert.Equal(0L, site.Sql("select (select count(*) from king_info where mat_no=?)+(select count(*) from king_vote where mid=?)+(select count(*) from king_reply where body=?)", mid, mid, mid));
             }

@@ -25,11 +25,6 @@ namespace teldanor.Tests
             return mid;
         }
 
-        private void LogIn(Browser b, string user)
-        {
-            b.Cookies.Add(new Uri(site.BaseUrl), new Cookie("UserInfo", "UserNo=" + user + "&GroupCode=&UserType="));
-        }
-
         [Fact]
         public void EntryPageShowsEntryVoteRepliesAndHotList()
         {
@@ -47,9 +42,9 @@ namespace teldanor.Tests
                 Assert.Contains(">4</span>", html);
                 Assert.Contains("<a href=vote.aspx?mid=" + mid + "&type=1>投票</a>", html);
                 Assert.Contains("1．不错(路人", html);
-                LogIn(b, "voter1");
-                Assert.Contains("&type=1>已投票</a>", b.Get("show.aspx?mid=" + mid));
             }
+            using (Browser b = site.As("UserInfo", "UserNo=voter1&GroupCode=&UserType="))
+                Assert.Contains("&type=1>已投票</a>", b.Get("show.aspx?mid=" + mid));
         }
 
         [Fact]
@@ -83,9 +78,7 @@ namespace teldanor.Tests
                 Assert.Contains("vote.aspx?mid=" + first + "&type=2&cid=" + cid, html);
                 Assert.DoesNotContain("分类作品11<", html);
                 Assert.DoesNotContain("未审分类作品", html);
-                string next = Regex.Match(html, @"__doPostBack\(&#39;([^&]+)&#39;,&#39;&#39;\)"">&gt;").Groups[1].Value;
-                b.PostBack(new Dictionary<string, string>(), next);
-                Assert.Contains("target=_blank>分类作品11</a>", b.Html);
+                b.Row("target=_blank>分类作品11</a>");
             }
         }
 
@@ -93,9 +86,8 @@ namespace teldanor.Tests
         public void VoteCountsOnceAndSendsTheBrowserBack()
         {
             long mid = Entry("投票作品");
-            using (Browser b = new Browser(site))
+            using (Browser b = site.As("UserInfo", "UserNo=votebob&GroupCode=&UserType="))
             {
-                LogIn(b, "votebob");
                 Assert.Contains("alert('投票成功！');location.href=('show.aspx?mid=" + mid + "')", b.Get("vote.aspx?mid=" + mid + "&type=1"));
                 Assert.Contains("您已对次投过票！');location.href=('sort.aspx?cid=9')", b.Get("vote.aspx?mid=" + mid + "&type=2&cid=9"));
                 Assert.Equal(1L, site.Sql("select count(*) from king_vote where mid=? and publisher='votebob'", mid));
@@ -213,12 +205,7 @@ namespace teldanor.Tests
         private string Upload(Browser b, string name)
         {
             b.Get("UpLoad_img.aspx");
-            MultipartFormDataContent form = new MultipartFormDataContent();
-            foreach (Match m in Regex.Matches(b.Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-                form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
-            form.Add(new StringContent("上传"), "btnUpload");
-            form.Add(new ByteArrayContent(new byte[] { 71, 73, 70 }), "src", name);
-            return b.Post("UpLoad_img.aspx", form);
+            return b.PostFile(new Dictionary<string, string> { { "btnUpload", "上传" } }, "src", name, new byte[] { 71, 73, 70 }, "application/octet-stream");
         }
 
         [Fact]

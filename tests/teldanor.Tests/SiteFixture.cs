@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Linq;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -61,6 +63,16 @@ namespace teldanor.Tests
             }
         }
 
+        public static string Unique(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        // A browser that carries a cookie, as a logged-in user's (UserInfo) or an admin's (AdminInfo) does.
+        public Browser As(string cookie, string values)
+        {
+            Browser b = new Browser(this);
+            b.Cookies.Add(new Uri(BaseUrl), new Cookie(cookie, values));
+            return b;
+        }
+
         public void Dispose()
         {
             Process.Start("kill", site.Id.ToString()).WaitForExit();
@@ -100,15 +112,51 @@ namespace teldanor.Tests
             return Html;
         }
 
-        // Posts the current page's form back: its hidden fields, then the given fields (control name => value).
-        public string PostBack(IDictionary<string, string> fields, string eventTarget = "")
+        // The current page's form: its hidden fields, then the given fields (control name => value).
+        private Dictionary<string, string> Form(IDictionary<string, string> fields, string eventTarget)
         {
             Dictionary<string, string> form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
                 form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
             form["__EVENTTARGET"] = eventTarget;
             foreach (KeyValuePair<string, string> f in fields) form[f.Key] = f.Value;
-            return Post(Address.PathAndQuery.TrimStart('/'), new FormUrlEncodedContent(form));
+            return form;
+        }
+
+        public string PostBack(IDictionary<string, string> fields, string eventTarget = "")
+        {
+            return Post(Address.PathAndQuery.TrimStart('/'), new FormUrlEncodedContent(Form(fields, eventTarget)));
+        }
+
+        // Posts the form back as a browser does where it uploads: multipart, with a file (empty where none is chosen).
+        public string PostFile(IDictionary<string, string> fields, string fileField, string fileName, byte[] file, string contentType)
+        {
+            MultipartFormDataContent form = new MultipartFormDataContent();
+            foreach (KeyValuePair<string, string> f in Form(fields, "")) form.Add(new StringContent(f.Value), f.Key);
+            ByteArrayContent part = new ByteArrayContent(file);
+            part.Headers.ContentType = new MediaTypeHeaderValue(contentType);
+            part.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + fileField + "\"", FileName = "\"" + fileName + "\"" };
+            form.Add(part);
+            return Post(Address.PathAndQuery.TrimStart('/'), form);
+        }
+
+        // Pages the current grid forward until a row holds text; returns that row's postback targets.
+        public string[] Row(string text)
+        {
+            Match row;
+            while (!(row = Regex.Match(Html, "<tr>((?!</tr>).)*" + Regex.Escape(text) + "((?!</tr>).)*</tr>", RegexOptions.Singleline)).Success)
+            {
+                Match next = Regex.Match(Html, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;&#39;\\)\">&gt;");
+                Assert.True(next.Success, text);
+                PostBack(new Dictionary<string, string>(), next.Groups[1].Value);
+            }
+            return Regex.Matches(row.Value, "__doPostBack\\(&#39;([^&]+)&#39;").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+        }
+
+        // Clicks the n-th link button of the grid row that holds text.
+        public string Click(string text, int n = 0)
+        {
+            return PostBack(new Dictionary<string, string>(), Row(text)[n]);
         }
 
         public string Post(string url, HttpContent content)

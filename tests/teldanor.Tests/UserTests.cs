@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Net;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Text.RegularExpressions;
 using System.Web.Security;
 using Xunit;
 
@@ -22,17 +18,12 @@ namespace teldanor.Tests
         // A new user (unique name) in the database; a browser logged in as that user.
         private string NewUser(string pass = "pw")
         {
-            string name = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = SiteFixture.Unique("u");
             site.Sql("insert into king_user(user_no,stone,mail,tel) values(?,?,'a@b.cn','123')", name, Md5(pass));
             return name;
         }
 
-        private Browser As(string user)
-        {
-            Browser b = new Browser(site);
-            b.Cookies.Add(new Uri(site.BaseUrl), new Cookie("UserInfo", "UserNo=" + user + "&GroupCode=&UserType="));
-            return b;
-        }
+        private Browser As(string user) { return site.As("UserInfo", "UserNo=" + user + "&GroupCode=&UserType="); }
 
         private long NewEntry(string user, string title)
         {
@@ -41,27 +32,18 @@ namespace teldanor.Tests
             return (long)site.Sql("select max(mat_no) from king_info");
         }
 
-        // Posts the current page's form as a browser does when it uploads: multipart, a picture named fileName (or none: "").
+        // Posts the current page's form with a picture named fileName (or none: "").
         private static string Upload(Browser b, Dictionary<string, string> fields, string fileName)
         {
-            MultipartFormDataContent form = new MultipartFormDataContent();
-            foreach (Match m in Regex.Matches(b.Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-                if (m.Groups[1].Value != "__EVENTTARGET") form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
-            form.Add(new StringContent(""), "__EVENTTARGET");
-            foreach (KeyValuePair<string, string> f in fields) form.Add(new StringContent(f.Value), f.Key);
             MemoryStream jpeg = new MemoryStream();
             using (Bitmap bmp = new Bitmap(300, 200)) bmp.Save(jpeg, System.Drawing.Imaging.ImageFormat.Jpeg);
-            ByteArrayContent file = new ByteArrayContent(fileName == "" ? new byte[0] : jpeg.ToArray());
-            file.Headers.ContentType = new MediaTypeHeaderValue(fileName == "" ? "application/octet-stream" : "image/jpeg");
-            file.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "src2", FileName = "\"" + fileName + "\"" };
-            form.Add(file);
-            return b.Post(b.Address.PathAndQuery.TrimStart('/'), form);
+            return fileName == "" ? b.PostFile(fields, "src2", "", new byte[0], "application/octet-stream") : b.PostFile(fields, "src2", fileName, jpeg.ToArray(), "image/jpeg");
         }
 
         [Fact]
         public void RegisterStoresTheUserAndRefusesTakenNames()
         {
-            string name = "r" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = SiteFixture.Unique("r");
             using (Browser b = new Browser(site))
             {
                 Dictionary<string, string> f = new Dictionary<string, string> { { "textbox1", name }, { "Textbox3", "secret" },
@@ -144,8 +126,7 @@ namespace teldanor.Tests
                 Assert.DoesNotContain("别人的作品", html);
                 Assert.True(html.IndexOf("新作品") < html.IndexOf("旧作品"));
                 Assert.Contains("<a href=user_info_modify.aspx?id=" + older + ">修改</a>", html);
-                string target = Regex.Match(html, "__doPostBack\\(&#39;([^&]+)").Groups[1].Value;
-                Assert.Contains("alert('删除成功！');location.href=('user_info.aspx')", b.PostBack(new Dictionary<string, string>(), target));
+                Assert.Contains("alert('删除成功！');location.href=('user_info.aspx')", b.Click("新作品"));
             }
             Assert.Equal(0L, site.Sql("select count(*) from king_info where mat_no=?", newer));
             Assert.Equal(0L, site.Sql("select (select count(*) from king_vote where mid=?)+(select count(*) from king_reply where body=?)", newer, newer));
