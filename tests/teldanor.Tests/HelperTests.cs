@@ -17,7 +17,7 @@ namespace teldanor.Tests
         // Writes a probe page with the given inline code into a new folder under the web root.
         private string Probe(string code)
         {
-            string dir = "probe" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string dir = SiteFixture.Unique("probe");
             Directory.CreateDirectory(Path.Combine(site.WebRoot, dir));
             File.WriteAllText(Path.Combine(site.WebRoot, dir, "p.aspx"), "<%@ Page Language=\"C#\" %><% " + code + " %>");
             return dir;
@@ -56,7 +56,7 @@ namespace teldanor.Tests
         [Fact]
         public void TempletFillsTemplatesInGb2312AndSavesAPage()
         {
-            string id = "t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string id = SiteFixture.Unique("t");
             Directory.CreateDirectory(Path.Combine(site.WebRoot, "pxjg", "organ", id));
             Directory.CreateDirectory(Path.Combine(site.WebRoot, "organ"));
             string dir = Probe("teldanor.templet.WriteFile(\"a.htm\", \"$author$|$title$|$content$|$date$\", \"\\u674e\\u767d\", \"T\", \"C\", \"D\");"
@@ -80,7 +80,7 @@ namespace teldanor.Tests
         [Fact]
         public void AppReadsTheDatabaseWritesItsTextAndChecksTheCookie()
         {
-            string title = "helper" + Guid.NewGuid().ToString("N");
+            string title = SiteFixture.Unique("helper");
             site.Sql("insert into king_info(title,votecount) values(?,7)", title);
             long mid = (long)site.Sql("select mat_no from king_info where title=?", title);
             string q = " from king_info where mat_no=" + mid + "\"";

@@ -35,9 +35,10 @@ namespace teldanor.Tests
         // Posts the current page's form with a picture named fileName (or none: "").
         private static string Upload(Browser b, Dictionary<string, string> fields, string fileName)
         {
+            if (fileName == "") return b.PostFile(fields, "src2", "", new byte[0], "application/octet-stream");
             MemoryStream jpeg = new MemoryStream();
             using (Bitmap bmp = new Bitmap(300, 200)) bmp.Save(jpeg, System.Drawing.Imaging.ImageFormat.Jpeg);
-            return fileName == "" ? b.PostFile(fields, "src2", "", new byte[0], "application/octet-stream") : b.PostFile(fields, "src2", fileName, jpeg.ToArray(), "image/jpeg");
+            return b.PostFile(fields, "src2", fileName, jpeg.ToArray(), "image/jpeg");
         }
 
         [Fact]
