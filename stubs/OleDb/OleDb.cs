@@ -23,7 +23,7 @@ namespace System.Data.OleDb
         {
             DbConnectionStringBuilder b = new DbConnectionStringBuilder();
             b.ConnectionString = connectionString;
-            Sqlite = new SqliteConnection("Data Source=" + b["Data Source"] + ";Version=3");
+            Sqlite = new SqliteConnection("Data Source=" + b["Data Source"] + ";Version=3;Journal Mode=Wal");
         }
         public void Open() { Sqlite.Open(); }
         public void Close() { Sqlite.Close(); }

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Net;
@@ -99,6 +100,10 @@ namespace teldanor.Tests
                         + "<div align='center'><a href='http://www.vote-demo.example' target='_blank' style='font-size:15px;color:#000000;'>示例系统</a></div>"
                         + "<script>alert('你的权限不够');location.href('admin_main.htm')</script><div align='center'>示例系统V1.2</div>"
                         + "<script>alert('你的权限不够');location.href('admin_main.htm')</script>", html);
+                    // IsFieldnull leaves its reader open: a write must still go through at once.
+                    Stopwatch watch = Stopwatch.StartNew();
+                    site.Sql("update king_info set votecount=8 where mat_no=?", mid);
+                    Assert.True(watch.Elapsed < TimeSpan.FromSeconds(5), "the write waited " + watch.Elapsed);
                 }
             }
             finally { Remove(dir); }

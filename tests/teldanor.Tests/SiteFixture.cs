@@ -54,7 +54,7 @@ namespace teldanor.Tests
         // Runs SQL on the site's database; returns the first column of the first row.
         public object Sql(string sql, params object[] values)
         {
-            using (SqliteConnection c = new SqliteConnection("Data Source=" + Path.Combine(WebRoot, "App_Data", "teldanor.db")))
+            using (SqliteConnection c = new SqliteConnection("Data Source=" + Path.Combine(WebRoot, "App_Data", "teldanor.db") + ";Journal Mode=Wal"))
             {
                 c.Open();
                 SqliteCommand cmd = new SqliteCommand(sql, c);
