@@ -41,6 +41,7 @@ namespace teldanor
 
         private void Submit1_ServerClick(object sender, System.EventArgs e)
         {
+            if (!Page.IsValid) return;
             string name;
             string pass;
 

@@ -91,6 +91,7 @@ namespace teldanor
 
         private void Submit1_ServerClick(object sender, System.EventArgs e)
         {
+            if (!Page.IsValid) return;
             string replycont = Textbox3.Text.Trim().Replace("\r\n", "<br>").Replace("'", " ");
             string sqlstr;
             sqlstr = "";

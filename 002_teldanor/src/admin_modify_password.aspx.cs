@@ -55,6 +55,7 @@ namespace teldanor
 
 		private void Submit1_ServerClick(object sender, System.EventArgs e)
 		{
+			if (!Page.IsValid) return;
 			//md5加密算法
 			string t2 = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(Password1.Value.Trim(),"MD5");
 			string app;

@@ -46,6 +46,7 @@ namespace teldanor {
 		
 	  private void cmdSave_ServerClick(object sender, System.EventArgs e)
 	  {
+		if (!Page.IsValid) return;
 		string updatesql= "update king_setup set SiteName='"+SiteName.Value.Trim().Replace("'","''")+"',SiteTitle='"+SiteTitle.Value.Trim().Replace("'","''")+"',WebmasterName='"+WebmasterName.Value.Trim().Replace("'","''")+"',WebmasterEmail='"+WebmasterEmail.Value.Trim().Replace("'","''")+"'"; 
 		DA.excuteSql(updatesql);
 		base.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('保存成功！');location.href=('admin_setup.aspx');</script>");

@@ -58,6 +58,7 @@ namespace teldanor
 
 		private void Submit1_ServerClick(object sender, System.EventArgs e)
 		{
+			if (!Page.IsValid) return;
 			dr1=teldanor.DAL.DA.dataReader("select * from king_user where user_no='"+textbox1.Text.Trim().Replace("'","''")+"'");
 			if(dr1.Read()|| textbox1.Text.Trim()=="guest")
 			{

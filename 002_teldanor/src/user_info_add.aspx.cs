@@ -148,6 +148,7 @@ namespace teldanor {
 		#endregion
 
 		private void Submit1_ServerClick(object sender, System.EventArgs e) {
+			if (!Page.IsValid) return;
 			//----------------------------图片
 			int class1 = Int32.Parse (DropDownList1.SelectedItem.Value.ToString());
 			int yes_no;

@@ -62,6 +62,35 @@ namespace teldanor.Tests
             }
         }
 
+        // Posted as a browser under Mono posts them, with no client-side check: the server's validators must stop the handler.
+        [Fact]
+        public void FormsWhoseValidatorsFailStoreNothing()
+        {
+            string name = SiteFixture.Unique("r");
+            using (Browser b = new Browser(site))
+            {
+                b.Get("reg.aspx");
+                string html = b.PostBack(new Dictionary<string, string> { { "textbox1", name }, { "Textbox3", "one" },
+                    { "Textbox4", "two" }, { "Textbox5", "r@x.cn" }, { "Textbox6", "555" }, { "Submit1", "注册" } });
+                Assert.DoesNotContain("注册成功", html);
+                Assert.Contains("<span id=\"v5\" style=\"color:Red;\">两次密码不一致</span>", html);
+            }
+            Assert.Equal(0L, site.Sql("select count(*) from king_user where user_no=?", name));
+            string user = NewUser();
+            using (Browser b = As(user))
+            {
+                b.Get("user_info_add.aspx");
+                Assert.Contains("请选择分类", b.PostBack(new Dictionary<string, string> { { "DropDownList1", "" }, { "textbox1", "无分类" }, { "Freetextbox1", "正文" }, { "Submit1", "发布" } }));
+            }
+            Assert.Equal(0L, site.Sql("select count(*) from king_info where publisher=?", user));
+            using (Browser b = site.As("AdminInfo", "UserName=admin&UserID=1"))
+            {
+                b.Get("admin_admin_add.aspx");
+                Assert.DoesNotContain("添加成功", b.PostBack(new Dictionary<string, string> { { "Text1", name }, { "Password1", "one" }, { "Password2", "two" }, { "Submit1", "添加" } }));
+            }
+            Assert.Equal(0L, site.Sql("select count(*) from king_admin where username=?", name));
+        }
+
         [Fact]
         public void LoginRefusesAWrongPasswordSetsTheCookieAndLogoutExpiresIt()
         {
