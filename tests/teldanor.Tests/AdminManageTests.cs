@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace teldanor.Tests
@@ -153,7 +155,14 @@ namespace teldanor.Tests
                 string u = U();
                 using (Browser b = Admin())
                 {
-                    Assert.Contains("value=\"" + site.Sql("select sitename from king_setup") + "\"", b.Get("admin_setup.aspx"));
+                    string form = b.Get("admin_setup.aspx");
+                    Assert.Contains("value=\"" + site.Sql("select sitename from king_setup") + "\"", form);
+                    Dictionary<string, string> shown = new Dictionary<string, string> { { "SiteName", "名" + u }, { "cmdSave", "保存" } };
+                    foreach (string f in new[] { "SiteTitle", "WebmasterName", "WebmasterEmail" })
+                        shown[f] = WebUtility.HtmlDecode(Regex.Match(form, "name=\"" + f + "\"[^>]*value=\"([^\"]*)\"").Groups[1].Value);
+                    b.PostBack(shown);
+                    Assert.Contains("alert('保存成功！')", b.Html);
+                    Assert.Equal("名" + u, site.Sql("select sitename from king_setup"));
                     b.PostBack(new Dictionary<string, string> { { "SiteName", "站" + u }, { "SiteTitle", "题" + u }, { "WebmasterName", "wm" }, { "WebmasterEmail", u + "@x.com" }, { "cmdSave", "保存" } });
                     Assert.Contains("alert('保存成功！')", b.Html);
                     Assert.Equal(u + "@x.com", site.Sql("select webmasteremail from king_setup"));

@@ -26,7 +26,7 @@ CREATE TABLE guest_book(id INTEGER PRIMARY KEY AUTOINCREMENT, name TEXT, sex TEX
 CREATE TABLE guest_reply(id INTEGER PRIMARY KEY AUTOINCREMENT, body INTEGER, name TEXT, huifu TEXT, lastip TEXT,
   replytime TEXT DEFAULT CURRENT_TIMESTAMP);
 
-INSERT INTO king_setup VALUES('星河投票', '星河投票系统', 'webmaster', 'webmaster@localhost',
+INSERT INTO king_setup VALUES('星河投票', '星河投票系统', 'webmaster', 'webmaster@localhost.localdomain',
   '欢迎参加投票！', '<a href=index.aspx>星河投票</a>', '版权所有 星河投票');
 INSERT INTO king_Skins VALUES('蓝色风格', 'css/blue.css', 1);
 INSERT INTO king_Skins VALUES('绿色风格', 'css/green.css', 0);
