@@ -140,7 +140,9 @@ namespace teldanor
             System.IO.Stream sr = wRes.GetResponseStream();
             System.IO.StreamReader read = new StreamReader(sr, System.Text.Encoding.Default);
             string ss = read.ReadToEnd();
-            FileStream f = new FileStream(localhtml, FileMode.OpenOrCreate);
+            read.Close();
+            wRes.Close();
+            FileStream f = new FileStream(localhtml, FileMode.Create);
 
             StreamWriter write = new StreamWriter(f, System.Text.Encoding.Default);
             write.Write(ss);

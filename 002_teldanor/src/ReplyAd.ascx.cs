@@ -21,7 +21,7 @@ namespace teldanor
 	private void Page_Load(object sender, System.EventArgs e)
 	{
 		HttpCookie jar=HttpContext.Current.Request.Cookies["UserInfo"];
-		if(jar==null || jar.ToString()=="")
+		if(jar==null || jar.ToString()=="" || !teldanor.app.APP.IsSigned(jar))
 			user_no="guest";
 		else
 			user_no=jar.Values["UserNo"].ToString();

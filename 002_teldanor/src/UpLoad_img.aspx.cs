@@ -44,7 +44,7 @@ namespace teldanor {
 				} else {
 
 					string img_year = DateTime.Now.ToString().Replace (" ","").Replace (":","").Replace ("-","").Replace ("/","");
-					img_year = img_year+new Random().Next(100).ToString();
+					img_year = img_year+Guid.NewGuid().ToString("N");
 					img_year = img_year+str_exe;
 					src.PostedFile.SaveAs(System.Web.HttpContext.Current.Server.MapPath("upimage/"+img_year));
 					Response.Write ("<script>var arr = new Array();arr['filename']='"+img_year+"';window.parent.returnValue = arr;window.parent.close();</script>");

@@ -85,7 +85,7 @@ namespace teldanor
             else
             {
                 DAL.DA.excuteSql("UPDATE king_cla SET cla1_name = '" + txtCol0.Text.Replace("'", "''") + "' WHERE  cla1_no = " + empId + "");
-                Response.Write("<script>alert('更改成功');location.href('admin_class.aspx');</script>");
+                Response.Write("<script>alert('更改成功');location.href=('admin_class.aspx');</script>");
                 LbNews_Class.EditItemIndex = -1;
                 LbNewsClass();
             }

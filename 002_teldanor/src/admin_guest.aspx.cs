@@ -10,7 +10,7 @@ using System.Web.UI.HtmlControls;
 
 namespace teldanor
 {
-    public class admin_guest : System.Web.UI.Page
+    public class admin_guest : pop_admin
     {
         protected System.Web.UI.WebControls.DataGrid LbNews_Article;
         protected System.Web.UI.WebControls.LinkButton b1;
@@ -29,6 +29,7 @@ namespace teldanor
         {
             if (!Page.IsPostBack)
             {
+                AdminCookie();
                 this.LbNews("def");
                 this.JpData(-1);
             }
@@ -100,7 +101,7 @@ namespace teldanor
 
         public string LbNews_Edit(object a, object b)
         {
-            string c = a.ToString();
+            string c = HttpUtility.HtmlEncode(a.ToString());
             string d;
             d = "<a href=guest_show.aspx?id=" + b.ToString() + " target=_blank>" + c + "</a>";
             return d;

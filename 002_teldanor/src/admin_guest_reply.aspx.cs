@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 
 namespace teldanor
 {
-    public class admin_guest_reply : System.Web.UI.Page
+    public class admin_guest_reply : pop_admin
     {
         protected System.Web.UI.WebControls.TextBox Textbox3;
         protected System.Web.UI.WebControls.RequiredFieldValidator Requiredfieldvalidator1;
@@ -29,6 +29,7 @@ namespace teldanor
         {
             if (!Page.IsPostBack)
             {
+                AdminCookie();
                 string sqlstr;
                 sqlstr = "select * from guest_reply where body=" + BookId() + " and name='admin'";
                 dr1 = DAL.DA2.dataReader(sqlstr);
@@ -45,11 +46,11 @@ namespace teldanor
         public void show()
         {
             dr1 = DAL.DA2.dataReader("select * from guest_book where id=" + BookId() + "");
-            dr1.Read();
+            if (!dr1.Read()) { dr1.Close(); return; }
             Response.Write("<table cellSpacing=0 cellPadding=0 style='BORDER-COLLAPSE: collapse' width=600 align=center border=1>");
-            Response.Write("<tr height=25><td class=title><b>标题：" + dr1["title"].ToString() + "</b></td></tr>");
-            Response.Write("<tr height=25><td class=tdbg>姓名：" + dr1["name"].ToString() + "　email" + dr1["email"].ToString() + "　发表于" + dr1["addtime"].ToString() + "</td></tr>");
-            Response.Write("<tr><td class=tdbg>内容：" + dr1["content"].ToString() + "</td></tr>");
+            Response.Write("<tr height=25><td class=title><b>标题：" + HttpUtility.HtmlEncode(dr1["title"].ToString()) + "</b></td></tr>");
+            Response.Write("<tr height=25><td class=tdbg>姓名：" + HttpUtility.HtmlEncode(dr1["name"].ToString()) + "　email" + HttpUtility.HtmlEncode(dr1["email"].ToString()) + "　发表于" + dr1["addtime"].ToString() + "</td></tr>");
+            Response.Write("<tr><td class=tdbg>内容：" + HttpUtility.HtmlEncode(dr1["content"].ToString()) + "</td></tr>");
             dr1.Close();
 
             //管理员回复
@@ -68,7 +69,7 @@ namespace teldanor
             while (dr1.Read())
             {
                 Response.Write("<table cellSpacing=0 cellPadding=0 width=600 align=center border=0>");
-                Response.Write("<TR><TD>" + i + "．" + dr1["huifu"].ToString() + "(" + dr1["replytime"] + ")</a></TD></TR>");
+                Response.Write("<TR><TD>" + i + "．" + HttpUtility.HtmlEncode(dr1["huifu"].ToString()) + "(" + dr1["replytime"] + ")</a></TD></TR>");
                 Response.Write("</table>");
                 i++;
             }
@@ -102,14 +103,14 @@ namespace teldanor
                 sqlstr = "update guest_reply set huifu='" + replycont + "',replytime='" + System.DateTime.Now.ToString() + "' where  body=" + BookId() + " and name='admin'";
                 dr1.Close();
                 DAL.DA2.excuteSql(sqlstr);
-                Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('修改成功！');location.href=('admin_guest_reply.aspx?id=" + Request["id"] + "');</script>");
+                Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('修改成功！');location.href=('admin_guest_reply.aspx?id=" + BookId() + "');</script>");
             }
             else
             {
                 dr1.Close();
                 sqlstr = "insert into guest_reply(name,body,huifu,lastip)values('admin'," + BookId() + ",'" + replycont + "','" + Request.UserHostAddress.ToString() + "')";
                 DAL.DA2.excuteSql(sqlstr);
-                Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('添加成功！');location.href=('admin_guest_reply.aspx?id=" + Request["id"] + "');</script>");
+                Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('添加成功！');location.href=('admin_guest_reply.aspx?id=" + BookId() + "');</script>");
             }
         }
     }

@@ -7,7 +7,7 @@
 <asp:DataGrid id="grid" runat="server" AutoGenerateColumns="false" AllowPaging="true" DataKeyField="mat_no">
   <Columns>
     <asp:BoundColumn DataField="mat_no" HeaderText="编号" />
-    <asp:BoundColumn DataField="title" HeaderText="标题" />
+    <asp:TemplateColumn HeaderText="标题"><ItemTemplate><%# Server.HtmlEncode(Eval("title") + "") %></ItemTemplate></asp:TemplateColumn>
     <asp:TemplateColumn HeaderText="内容"><ItemTemplate><%# Format(DataBinder.Eval(Container.DataItem, "desp")) %></ItemTemplate></asp:TemplateColumn>
     <asp:BoundColumn DataField="publisher" HeaderText="发布者" />
     <asp:TemplateColumn HeaderText="审核"><ItemTemplate><%# Check(DataBinder.Eval(Container.DataItem, "check")) %></ItemTemplate></asp:TemplateColumn>

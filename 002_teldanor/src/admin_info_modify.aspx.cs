@@ -176,7 +176,7 @@ namespace teldanor
 			int a = int.Parse(DropDownList1.SelectedItem.Value);
 			int top = int.Parse(Dropdownlist4.SelectedItem.Value);
 			string attname=System.DateTime.Now.ToString().Replace(" ","").Replace(":","").Replace("-","").Replace("/","");
-			attname +=new Random().Next(100);
+			attname +=Guid.NewGuid().ToString("N");
             if (src2.PostedFile.FileName != "")
             {
                 string filename = System.IO.Path.GetFileName(src2.PostedFile.FileName);
@@ -190,7 +190,7 @@ namespace teldanor
                 else
                 {
                     string attname2 = System.DateTime.Now.ToString().Replace(" ", "").Replace(":", "").Replace("-", "").Replace("/", "");
-                    attname2 += new Random().Next(100);
+                    attname2 += Guid.NewGuid().ToString("N");
                     attname2 += ".jpg";
                     string contentType = src2.PostedFile.ContentType.ToLower();
 

@@ -32,6 +32,7 @@ namespace teldanor
 				HttpCookie c1 = new HttpCookie("AdminInfo");
 				c1.Values.Add("UserName",dr1["username"].ToString());
 				c1.Values.Add("UserID",dr1["id"].ToString());
+				c1.Values.Add("Sign",APP.CookieSign(c1));
 				Response.AppendCookie(c1);
 				string app1,app2,app3;
 				app1="";

@@ -6,7 +6,7 @@
 <asp:TextBox id="keyword" runat="server" /> <asp:Button id="Submit" runat="server" Text="搜索" />
 <asp:DataGrid id="grid" runat="server" AutoGenerateColumns="false" AllowPaging="true" DataKeyField="mat_no">
   <Columns>
-    <asp:BoundColumn DataField="title" HeaderText="标题" />
+    <asp:TemplateColumn HeaderText="标题"><ItemTemplate><%# Server.HtmlEncode(Eval("title") + "") %></ItemTemplate></asp:TemplateColumn>
     <asp:TemplateColumn HeaderText="内容"><ItemTemplate><%# Format(DataBinder.Eval(Container.DataItem, "desp")) %></ItemTemplate></asp:TemplateColumn>
     <asp:BoundColumn DataField="publisher" HeaderText="发布者" />
     <asp:ButtonColumn CommandName="recycle" ButtonType="LinkButton" Text="还原" />

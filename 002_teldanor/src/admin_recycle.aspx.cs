@@ -129,7 +129,7 @@ namespace teldanor
 		private void grid_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
 		{
 			grid.CurrentPageIndex = e.NewPageIndex;
-			Bind("def");
+			Bind(("" + Request["keyword"]) == "" ? "def" : "search");
 		}
 	}
 }

@@ -33,7 +33,7 @@ namespace teldanor {
     }
 	
     public string Topic(object a){
-      string b=APP2.getString("select mid(title,1,20) as title2 from king_info where mat_no=" + a.ToString() +"");
+      string b=HttpUtility.HtmlEncode(APP2.getString("select mid(title,1,20) as title2 from king_info where mat_no=" + a.ToString() +""));
       return b;
     }
 

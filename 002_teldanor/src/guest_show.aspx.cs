@@ -38,11 +38,11 @@ namespace teldanor {
 		} 
 		 public void show(){
 		  dr1=DA2.dataReader("select * from guest_book where id=" + GuestId + "");
-		  dr1.Read();
+		  if (!dr1.Read()) { dr1.Close(); return; }
 		  Response.Write("<table cellSpacing=0 cellPadding=0 width=600 align=center border=0>");
 		  Response.Write("<tr height=25 align=center><td class=title><span style='color:#FFFFFF;font-weight:bold'>标题：" + HttpUtility.HtmlEncode(dr1["title"].ToString()) + "</span></td></tr>");
 		  Response.Write("<tr height=25 align=center><td class=tdbg>姓名：" + HttpUtility.HtmlEncode(dr1["name"].ToString()) + "　email：" + HttpUtility.HtmlEncode(dr1["email"].ToString()) + "　发表于" + HttpUtility.HtmlEncode(dr1["addtime"].ToString()) + "</td></tr>");
-		  Response.Write("<tr><td class=tdbg height=100 align=top>&nbsp;&nbsp;" + dr1["content"].ToString() + "</td></tr>");
+		  Response.Write("<tr><td class=tdbg height=100 align=top>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(dr1["content"].ToString()) + "</td></tr>");
           dr1.Close();
 		  
 		  //显示站长回复

@@ -32,7 +32,7 @@ namespace teldanor {
          while(dr1.Read())
 		 {
 		 hotad+= "<tr  height=12>";
-		 hotad+= "<td><a href=show.aspx?mid=" + dr1["mat_no"].ToString() + " style=color:red;font-size:12px>"+dr1["title2"].ToString()+"</a></td>";
+		 hotad+= "<td><a href=show.aspx?mid=" + dr1["mat_no"].ToString() + " style=color:red;font-size:12px>"+HttpUtility.HtmlEncode(dr1["title2"].ToString())+"</a></td>";
 		 hotad+= "</tr>";
          }
 		 dr1.Close();

@@ -52,7 +52,7 @@ namespace teldanor
 				Response.Write("</tr><tr>");
 
 		}
-		Response.Write("<tr>");
+		Response.Write("</tr>");
 		dr1.Close();
 	}
 	public void info1()
@@ -87,7 +87,7 @@ namespace teldanor
 
 			  Response.Write("<table width=100% border=0 cellpadding=3 cellspacing=0>");
 			  Response.Write("<tr  class=navsub>");
-			  Response.Write("<td width=100% colspan=4  height=22><a href=show.aspx?mid=" + dr1["mat_no"].ToString() + "><strong>" + dr1["title"].ToString() +
+			  Response.Write("<td width=100% colspan=4  height=22><a href=show.aspx?mid=" + dr1["mat_no"].ToString() + "><strong>" + HttpUtility.HtmlEncode(dr1["title"].ToString()) +
 				  "</strong></a></td>");
 			  Response.Write("</tr>");
 			  Response.Write("<tr>");
@@ -133,7 +133,7 @@ namespace teldanor
 			
 			Response.Write("<tr valign=top  height=12>");
 
-			Response.Write("<td><a href=show.aspx?mid=" + dr1["mat_no"] + ">" + dr1["title2"].ToString() + "</a></td>");
+			Response.Write("<td><a href=show.aspx?mid=" + dr1["mat_no"] + ">" + HttpUtility.HtmlEncode(dr1["title2"].ToString()) + "</a></td>");
 			Response.Write("</tr>");
 		}
 

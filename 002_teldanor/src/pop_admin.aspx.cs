@@ -14,18 +14,20 @@ namespace teldanor
         protected DataTable dt2;
         protected System.Data.OleDb.OleDbDataReader dr1;
         protected System.Data.OleDb.OleDbDataReader dr2;
-        public static string Publisher;
-        public static string group1;
-        public static string user1;
-        public static string id1;
+        public string Publisher;
+        public string group1;
+        public string user1;
+        public string id1;
         private void Page_Load(object sender, System.EventArgs e)
         {
+            //回发时各页不再调用AdminCookie,在此取当前管理员
+            if (IsPostBack) AdminCookie();
         }
-        public static void AdminCookie()
+        public void AdminCookie()
         {
             HttpCookie objCookie;
             objCookie = HttpContext.Current.Request.Cookies["AdminInfo"];
-            if (objCookie == null || objCookie.ToString() == "")
+            if (objCookie == null || objCookie.ToString() == "" || !app.APP.IsSigned(objCookie))
             {
                 HttpContext.Current.Response.Redirect("admin_login.aspx");
             }
@@ -35,11 +37,11 @@ namespace teldanor
                 id1 = objCookie.Values["UserID"].ToString();
             }
         }
-        public static void AdminCookie2()
+        public void AdminCookie2()
         {
             HttpCookie objCookie;
             objCookie = HttpContext.Current.Request.Cookies["AdminInfo"];
-            if (objCookie == null || objCookie.ToString() == "")
+            if (objCookie == null || objCookie.ToString() == "" || !app.APP.IsSigned(objCookie))
             {
                 HttpContext.Current.Response.Redirect("admin_login.aspx");
             }

@@ -12,14 +12,15 @@ namespace teldanor
 	{
 	public string n1="";
 	public string n2="";
-	public static string Publisher;
-	public static string user_no;
-	public static string group1;
-	public static string usertype;
+	public string Publisher;
+	public string user_no;
+	public string group1;
+	public string usertype;
 
 	private void Page_Load(object sender, System.EventArgs e)
 	{
-		// 在此处放置用户代码以初始化页面
+		// 回发时各页不再调用UserCookie,在此取当前用户
+		if (IsPostBack) UserCookie();
 	
 	}
 	#region Web 窗体设计器生成的代码
@@ -42,10 +43,10 @@ namespace teldanor
 
 	}
 	#endregion
-	public static void UserCookie()
+	public void UserCookie()
 	{
 		HttpCookie jar=HttpContext.Current.Request.Cookies["UserInfo"];
-		if(jar==null || jar.ToString()=="")
+		if(jar==null || jar.ToString()=="" || !teldanor.app.APP.IsSigned(jar))
 			HttpContext.Current.Response.Redirect("user_login.aspx");
 		else
 		{

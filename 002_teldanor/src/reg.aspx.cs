@@ -72,7 +72,7 @@ namespace teldanor
 				string pass2=System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(Textbox3.Text.Trim(),"MD5");
 
 				string cmdText;
-                cmdText = "insert into king_user(user_no,stone,mail,tel,pass2) values('" + textbox1.Text.Trim().Replace("'","''") + "','" + pass2 + "','" + Textbox5.Text.Trim().Replace("'","''") + "','" + Textbox6.Text.Trim().Replace("'","''") + "','" + Textbox3.Text.Trim().Replace("'","''") + "')";
+                cmdText = "insert into king_user(user_no,stone,mail,tel,pass2) values('" + textbox1.Text.Trim().Replace("'","''") + "','" + pass2 + "','" + Textbox5.Text.Trim().Replace("'","''") + "','" + Textbox6.Text.Trim().Replace("'","''") + "','" + pass2 + "')";
                 teldanor.DAL.DA2.excuteSql(cmdText);
 				Response.Write("<script language='javascript'>alert('注册成功，请登陆');location.href=('user_login.aspx');</script>");
 			}

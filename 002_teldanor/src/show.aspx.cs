@@ -59,7 +59,7 @@ namespace teldanor
 		dr1=teldanor.DAL.DA.dataReader("select cla1_no,mat_no,title,desp,req_dt,ispic,pic_path from king_info where mat_no="+mid2+"");
 		if (dr1.Read())	
 		{            
-			title=dr1["title"].ToString();
+			title=HttpUtility.HtmlEncode(dr1["title"].ToString());
 			if((int.Parse(dr1["ispic"].ToString()))==0)
 			content=dr1["desp"].ToString();
 			else
@@ -83,7 +83,7 @@ namespace teldanor
 			
 			Response.Write("<tr  height=12>");
 
-			Response.Write("<td><a href=show.aspx?mid=" + dr1["mat_no"].ToString() + " style='color:red;font-size:12px'>" + dr1["title2"].ToString() + "</a></td>");
+			Response.Write("<td><a href=show.aspx?mid=" + dr1["mat_no"].ToString() + " style='color:red;font-size:12px'>" + HttpUtility.HtmlEncode(dr1["title2"].ToString()) + "</a></td>");
 			Response.Write("</tr>");
 		}
 

@@ -36,7 +36,7 @@ namespace teldanor
 		{
 		this.kg_title=teldanor.app.APP.getString("select cla1_name from king_cla  where cla1_no="+cid+"");	
                 classname = kg_title;
-	   classname2="<a href=sort.aspx?cid="+Request["cid"]+">"+classname+"</a>";
+	   classname2="<a href=sort.aspx?cid="+cid+">"+classname+"</a>";
 		   
 		
 		Bind();
@@ -64,7 +64,7 @@ namespace teldanor
 	public string Link(object a,object b)
 	{
 		string c;
-		c="<a href="+a.ToString()+" target=_blank>"+b.ToString()+"</a>";
+		c="<a href="+a.ToString()+" target=_blank>"+HttpUtility.HtmlEncode(b.ToString())+"</a>";
 		return c;
 	}
 	#region Web 窗体设计器生成的代码

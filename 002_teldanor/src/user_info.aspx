@@ -5,7 +5,7 @@
 <form id="Form1" method="post" runat="server">
 <asp:DataGrid id="grid" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10" DataKeyField="mat_no">
 <Columns>
-<asp:BoundColumn DataField="title" HeaderText="标题" />
+<asp:TemplateColumn HeaderText="标题"><ItemTemplate><%# Server.HtmlEncode(Eval("title") + "") %></ItemTemplate></asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="内容"><ItemTemplate><%# Format(DataBinder.Eval(Container.DataItem, "desp")) %></ItemTemplate></asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="修改"><ItemTemplate><%# Link(DataBinder.Eval(Container.DataItem, "mat_no")) %></ItemTemplate></asp:TemplateColumn>
 <asp:ButtonColumn ButtonType="LinkButton" CommandName="Delete" Text="删除" HeaderText="删除" />

@@ -163,7 +163,7 @@ namespace teldanor {
 				}
 				//保存
 				string img_year = DateTime.Now.ToString().Replace (" ","").Replace (":","").Replace ("-","").Replace ("/","");
-				img_year = img_year+new Random().Next(100).ToString();
+				img_year = img_year+Guid.NewGuid().ToString("N");
 				img_year = img_year+".jpg";
 				//缩略图
 				string myType = src2.PostedFile.ContentType.ToLower();	

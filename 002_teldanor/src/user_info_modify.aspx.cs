@@ -30,7 +30,8 @@ namespace teldanor {
 				DropDownList1.DataTextField="cla1_name";
 				DropDownList1.DataValueField="cla1_no";
 				DropDownList1.DataBind();
-				DropDownList1.Items.FindByValue( app.APP.getInt("select cla1_no from king_info  where mat_no="+ RequestInt("id") +"").ToString()).Selected=true;
+				ListItem item = DropDownList1.Items.FindByValue( app.APP.getInt("select cla1_no from king_info  where mat_no="+ RequestInt("id") +"").ToString());
+				if (item != null) item.Selected=true;
 				freetextbox2.Text= app.APP.getString ("select desp from king_info  where mat_no="+ RequestInt("id") +"");
 			}
 		}
@@ -155,7 +156,7 @@ namespace teldanor {
 				}
 				//保存
 				string img_year = DateTime.Now.ToString().Replace (" ","").Replace (":","").Replace ("-","").Replace ("/","");
-				img_year = img_year+new Random().Next(100).ToString();
+				img_year = img_year+Guid.NewGuid().ToString("N");
 				img_year = img_year+".jpg";
 				//缩略图
 				string myType = src2.PostedFile.ContentType.ToLower();	
@@ -173,7 +174,7 @@ namespace teldanor {
 				//处理插入sql语句
 				string strSql7;
 				strSql7= "update king_info set cla1_no="+class1+
-								",title='"+textbox1.Text.Trim().Replace("'","''")+"',spic_path='"+mat_path+"',pic_path='"+mat_path7+"',ispic=1 where mat_no=" + RequestInt("id") +"";
+								",title='"+textbox1.Text.Trim().Replace("'","''")+"',desp='"+(freetextbox2.Text+"").Replace("'","''")+"',spic_path='"+mat_path+"',pic_path='"+mat_path7+"',ispic=1 where mat_no=" + RequestInt("id") +"";
 				DAL.DA.excuteSql(strSql7);									
 
 			}else{

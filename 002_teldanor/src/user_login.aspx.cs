@@ -28,6 +28,7 @@ namespace teldanor {
 				cookie1.Values.Add("UserNo",dr1["user_no"].ToString());
 				cookie1.Values.Add("GroupCode",dr1["groupcode"].ToString());
 				cookie1.Values.Add("UserType",dr1["usertype"].ToString());
+				cookie1.Values.Add("Sign",app.APP.CookieSign(cookie1));
 
 				Response.AppendCookie(cookie1);
 

@@ -69,7 +69,7 @@ namespace teldanor {
 				//修改sql语句
 				strSql = "update king_user set stone='"+txtPwd+"',mail='"+Textbox5.Text.Trim ().Replace("'","''")+
 					"',tel='"+Textbox6.Text.Trim ().Replace("'","''")+
-					"',pass2='"+Textbox3.Text.Trim().Replace("'","''")+"'"+
+					"',pass2='"+txtPwd+"'"+
 					" where user_no='"+(user_no+"").Replace("'","''")+"'";
 			}
 			DAL.DA.excuteSql(strSql);

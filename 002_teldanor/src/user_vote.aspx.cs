@@ -28,7 +28,7 @@ namespace teldanor {
 			string m1="";
 			string m2="";
 			string mm="";
-			m1=app.APP.getString("select title from king_info where mat_no="+ a +"");
+			m1=HttpUtility.HtmlEncode(app.APP.getString("select title from king_info where mat_no="+ a +""));
 			mm="<a href=show.aspx?mid="+ a +" target=_blan>"+ m1 +"</a>";
 			return mm;
 		}

@@ -22,9 +22,9 @@ namespace teldanor {
 				string redurl;
 				if (dr1.Read()){
 				redurl="";
-				if (Request["type"].ToString()=="1") redurl="show.aspx?mid="+ Request["mid"].ToString() +""; 
-				else if (Request["type"].ToString()=="2") redurl="sort.aspx?cid="+ Request["cid"] +"";
-				else if (Request["type"].ToString()=="3") redurl="sort2.aspx?cid="+ Request["cid"] +"";
+				if (Request["type"]=="1") redurl="show.aspx?mid="+ RequestInt("mid") +""; 
+				else if (Request["type"]=="2") redurl="sort.aspx?cid="+ RequestInt("cid") +"";
+				else if (Request["type"]=="3") redurl="sort2.aspx?cid="+ RequestInt("cid") +"";
 				else redurl="index.aspx"; 
 				dr1.Close();
 				RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('谢谢你的支持,但您已对次投过票！');location.href=('"+redurl+"');</script>");
@@ -49,9 +49,9 @@ namespace teldanor {
 			
 				string redurl;
 				redurl="";
-				if (Request["type"].ToString()=="1") redurl="show.aspx?mid="+ Request["mid"].ToString() +""; 
-				else if (Request["type"].ToString()=="2") redurl="sort.aspx?cid="+ Request["cid"] +"";
-				else if (Request["type"].ToString()=="3") redurl="sort2.aspx?cid="+ Request["cid"] +"";
+				if (Request["type"]=="1") redurl="show.aspx?mid="+ RequestInt("mid") +""; 
+				else if (Request["type"]=="2") redurl="sort.aspx?cid="+ RequestInt("cid") +"";
+				else if (Request["type"]=="3") redurl="sort2.aspx?cid="+ RequestInt("cid") +"";
 				else redurl="index.aspx"; 
 				RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('投票成功！');location.href=('"+redurl+"');</script>");
 		}

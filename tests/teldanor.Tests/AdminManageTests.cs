@@ -12,7 +12,7 @@ namespace teldanor.Tests
         private readonly SiteFixture site;
         public AdminManageTests(SiteFixture site) { this.site = site; }
 
-        private Browser Admin() { return site.As("AdminInfo", "UserName=admin&UserID=1"); }
+        private Browser Admin() { return site.As("AdminInfo", "admin"); }
 
         private static string U() { return SiteFixture.Unique(""); }
 

@@ -30,7 +30,7 @@ namespace teldanor.Tests
             return mid;
         }
 
-        private Browser AsAdmin(string name = "admin", long id = 1) { return site.As("AdminInfo", "UserName=" + name + "&UserID=" + id); }
+        private Browser AsAdmin(string name = "admin") { return site.As("AdminInfo", name); }
 
         private static string Login(Browser b, string name, string password)
         {
@@ -108,7 +108,7 @@ namespace teldanor.Tests
         public void ChangedPasswordReplacesTheOldOne()
         {
             string name = SiteFixture.Unique("pw");
-            using (Browser b = AsAdmin(name, NewAdmin(name)))
+            using (Browser b = AsAdmin(name))
             {
                 b.Get("admin_modify_password.aspx");
                 Assert.Contains("alert('修改成功！')", b.PostBack(new Dictionary<string, string> { { "Password1", "new1" }, { "Password2", "new1" }, { "Submit1", "修改" } }));

@@ -72,8 +72,10 @@ namespace teldanor.Tests
                 string link = "<link href=../css/school_a.css rel=stylesheet type=text/css>";
                 Assert.Equal("S|S2|SC" + link, File.ReadAllText(Path.Combine(site.WebRoot, "pxjg", "organ", id, "b.htm"), gb));
                 Assert.Equal("S|SC" + link, File.ReadAllText(Path.Combine(site.WebRoot, "organ", id + "c.htm"), gb));
+                File.WriteAllText(saved, new string('x', 100000));
                 templet.Transformhtml(site.BaseUrl + "index.aspx", saved);
                 Assert.Contains("<title>星河投票</title>", File.ReadAllText(saved));
+                Assert.EndsWith("</html>", File.ReadAllText(saved).TrimEnd());
             }
             finally { Remove(dir, "pxjg", "organ"); File.Delete(saved); }
         }
@@ -91,19 +93,20 @@ namespace teldanor.Tests
                 + "teldanor.app.APP.ShowLeft(); teldanor.app.APP2.ShowLeft(); teldanor.app.APP.CheckCookies(2); teldanor.app.APP2.CheckCookies(2);");
             try
             {
+                // A page of the site's own that hands out a signed cookie of grade 1.
+                File.WriteAllText(Path.Combine(site.WebRoot, dir, "s.aspx"), "<%@ Page Language=\"C#\" %><% HttpCookie c = new HttpCookie(\"UserInfo\"); c.Values[\"grade\"] = \"1\";"
+                    + " c.Values[\"Sign\"] = teldanor.app.APP.CookieSign(c); Response.AppendCookie(c); %>");
                 using (Browser b = new Browser(site, false))
                 {
                     Assert.EndsWith("/admin_login.aspx", b.Send(new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, dir + "/p.aspx")).Headers.Location.ToString());
-                    b.Cookies.Add(new Uri(site.BaseUrl), new Cookie("UserInfo", "grade=1"));
-                    string html = b.Get(dir + "/p.aspx");
-                    Assert.StartsWith(title + "|7|True|" + title + "|7|False|<div align='center'>示例系统</div>"
+                    b.Cookies.Add(new Uri(site.BaseUrl), new Cookie("UserInfo", "grade=9"));
+                    Assert.EndsWith("/admin_login.aspx", b.Send(new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, dir + "/p.aspx")).Headers.Location.ToString());
+                    b.Get(dir + "/s.aspx");
+                    Assert.Equal(title + "|7|True|" + title + "|7|False|<div align='center'>示例系统</div>"
                         + "<div align='center'><a href='http://www.vote-demo.example' target='_blank' style='font-size:15px;color:#000000;'>示例系统</a></div>"
-                        + "<script>alert('你的权限不够');location.href('admin_main.htm')</script><div align='center'>示例系统V1.2</div>"
-                        + "<script>alert('你的权限不够');location.href('admin_main.htm')</script>", html);
-                    // IsFieldnull leaves its reader open: a write must still go through at once.
-                    Stopwatch watch = Stopwatch.StartNew();
-                    site.Sql("update king_info set votecount=8 where mat_no=?", mid);
-                    Assert.True(watch.Elapsed < TimeSpan.FromSeconds(5), "the write waited " + watch.Elapsed);
+                        + "<script>alert('你的权限不够');location.href=('admin_index_main.aspx')</script>", b.Get(dir + "/p.aspx"));
+                    // IsFieldnull closes its reader: nothing holds the database, so a checkpoint goes through.
+                    Assert.Equal(0L, site.Sql("pragma wal_checkpoint(TRUNCATE)"));
                 }
             }
             finally { Remove(dir); }

@@ -43,7 +43,7 @@ namespace teldanor.Tests
                 Assert.Contains("<a href=vote.aspx?mid=" + mid + "&type=1>投票</a>", html);
                 Assert.Contains("1．不错(路人", html);
             }
-            using (Browser b = site.As("UserInfo", "UserNo=voter1&GroupCode=&UserType="))
+            using (Browser b = site.As("UserInfo", "voter1"))
                 Assert.Contains("&type=1>已投票</a>", b.Get("show.aspx?mid=" + mid));
         }
 
@@ -86,7 +86,7 @@ namespace teldanor.Tests
         public void VoteCountsOnceAndSendsTheBrowserBack()
         {
             long mid = Entry("投票作品");
-            using (Browser b = site.As("UserInfo", "UserNo=votebob&GroupCode=&UserType="))
+            using (Browser b = site.As("UserInfo", "votebob"))
             {
                 Assert.Contains("alert('投票成功！');location.href=('show.aspx?mid=" + mid + "')", b.Get("vote.aspx?mid=" + mid + "&type=1"));
                 Assert.Contains("您已对次投过票！');location.href=('sort.aspx?cid=9')", b.Get("vote.aspx?mid=" + mid + "&type=2&cid=9"));
@@ -173,7 +173,7 @@ namespace teldanor.Tests
                 string html = b.Get("guest_show.aspx?id=" + id);
                 Assert.Contains("标题：看留言", html);
                 Assert.Contains("姓名：留客　email：k@x.cn", html);
-                Assert.Contains("<b>正文</b>", html);
+                Assert.Contains("&lt;b&gt;正文&lt;/b&gt;", html);
                 Assert.Contains("管理员回复: <br>站长答", html);
                 b.PostBack(new Dictionary<string, string> { { "Textbox3", new string('长', 501) }, { "Submit1", "回复" } });
                 Assert.Contains("字数超过500字)！');location.href=('guest_show.aspx?id=" + id + "')", b.Html);

@@ -65,11 +65,17 @@ namespace teldanor.Tests
 
         public static string Unique(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
-        // A browser that carries a cookie, as a logged-in user's (UserInfo) or an admin's (AdminInfo) does.
-        public Browser As(string cookie, string values)
+        // A browser logged in through the login page as a user (UserInfo) or an admin (AdminInfo), made if new; the password is the name.
+        public Browser As(string cookie, string name)
         {
+            bool admin = cookie == "AdminInfo";
+            string table = admin ? "king_admin" : "king_user", user = admin ? "username" : "user_no";
+            if ((long)Sql("select count(*) from " + table + " where " + user + "=?", name) == 0) Sql("insert into " + table + "(" + user + ") values(?)", name);
+            Sql("update " + table + " set " + (admin ? "[password]" : "stone") + "=? where " + user + "=?", System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(name, "MD5"), name);
             Browser b = new Browser(this);
-            b.Cookies.Add(new Uri(BaseUrl), new Cookie(cookie, values));
+            b.Get(admin ? "admin_login.aspx" : "user_login.aspx");
+            b.PostBack(admin ? new Dictionary<string, string> { { "userName", name }, { "passWord", name }, { "Submit", "登录" } }
+                : new Dictionary<string, string> { { "Textbox1", name }, { "Textbox2", name }, { "Submit1", "登录" } });
             return b;
         }
 

@@ -23,7 +23,7 @@ namespace teldanor.Tests
             return name;
         }
 
-        private Browser As(string user) { return site.As("UserInfo", "UserNo=" + user + "&GroupCode=&UserType="); }
+        private Browser As(string user) { return site.As("UserInfo", user); }
 
         private long NewEntry(string user, string title)
         {
@@ -51,7 +51,7 @@ namespace teldanor.Tests
                     { "Textbox4", "secret" }, { "Textbox5", "r@x.cn" }, { "Textbox6", "555" }, { "Submit1", "注册" } };
                 b.Get("reg.aspx");
                 Assert.Contains("alert('注册成功，请登陆')", b.PostBack(f));
-                Assert.Equal(Md5("secret") + "|secret|r@x.cn|555", site.Sql("select stone||'|'||pass2||'|'||mail||'|'||tel from king_user where user_no=?", name));
+                Assert.Equal(Md5("secret") + "|" + Md5("secret") + "|r@x.cn|555", site.Sql("select stone||'|'||pass2||'|'||mail||'|'||tel from king_user where user_no=?", name));
                 foreach (string taken in new[] { name, "guest" })
                 {
                     b.Get("reg.aspx");
@@ -83,7 +83,7 @@ namespace teldanor.Tests
                 Assert.Contains("请选择分类", b.PostBack(new Dictionary<string, string> { { "DropDownList1", "" }, { "textbox1", "无分类" }, { "Freetextbox1", "正文" }, { "Submit1", "发布" } }));
             }
             Assert.Equal(0L, site.Sql("select count(*) from king_info where publisher=?", user));
-            using (Browser b = site.As("AdminInfo", "UserName=admin&UserID=1"))
+            using (Browser b = site.As("AdminInfo", "admin"))
             {
                 b.Get("admin_admin_add.aspx");
                 Assert.DoesNotContain("添加成功", b.PostBack(new Dictionary<string, string> { { "Text1", name }, { "Password1", "one" }, { "Password2", "two" }, { "Submit1", "添加" } }));
@@ -136,7 +136,7 @@ namespace teldanor.Tests
                 Assert.Contains("value=\"123\"", html);
                 b.PostBack(new Dictionary<string, string> { { "Textbox3", "new" }, { "Textbox5", "n@b.cn" }, { "Textbox6", "999" }, { "Submit1", "保存" } });
                 Assert.Contains("alert('修改成功！')", b.Html);
-                Assert.Equal(Md5("new") + "|new|n@b.cn|999", site.Sql("select stone||'|'||pass2||'|'||mail||'|'||tel from king_user where user_no=?", name));
+                Assert.Equal(Md5("new") + "|" + Md5("new") + "|n@b.cn|999", site.Sql("select stone||'|'||pass2||'|'||mail||'|'||tel from king_user where user_no=?", name));
             }
         }
 

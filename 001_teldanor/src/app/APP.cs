@@ -27,7 +27,7 @@ namespace teldanor.app
  public static  string getString(string sql)
     {    string getString="";
          OleDbDataReader dr = DA.dataReader(sql);
-            dr.Read();
+            if (dr.Read())
        getString = dr.GetString(0);
          dr.Close();
        return getString;
@@ -37,11 +37,13 @@ namespace teldanor.app
     public static bool IsFieldnull(string sql)
     {  
       OleDbDataReader dr= DA.dataReader(sql);
+      try {
       dr.Read();
       if (dr.IsDBNull(0))
           return true;
       else
           return false;
+      } finally { dr.Close(); }
     
     }
   
@@ -49,7 +51,7 @@ namespace teldanor.app
       {
           int getInt = 0;
           OleDbDataReader dr = DA.dataReader(sql);
-          dr.Read();
+          if (dr.Read())
           getInt = int.Parse(dr.GetValue(0).ToString());
           dr.Close();
           return getInt;
@@ -79,19 +81,43 @@ namespace teldanor.app
       }
       public static void CheckCookies(int check_grade)
       {
-          if (HttpContext.Current.Request.Cookies["UserInfo"] == null)
+          if (!IsSigned(HttpContext.Current.Request.Cookies["UserInfo"]))
               HttpContext.Current.Response.Redirect("admin_login.aspx");
           else
           {
               HttpCookie cookie = HttpContext.Current.Request.Cookies["UserInfo"];
-              grade = int.Parse(cookie.Values["grade"].ToString());
+              int grade = int.Parse(cookie.Values["grade"].ToString());
               if(grade<check_grade)
-                  HttpContext.Current.Response.Write("<script>alert('你的权限不够');location.href('admin_main.htm')</script>");
+              {
+                  HttpContext.Current.Response.Write("<script>alert('你的权限不够');location.href=('admin_index_main.aspx')</script>");
+                  HttpContext.Current.Response.End();
+              }
           
           }
       
           HttpContext.Current.Response.Write("<div align='center'>示例系统V1.2</div>");
       
+      }
+      //cookie签名的密钥,每次启动随机生成
+      private static readonly byte[] cookieKey = NewKey();
+      private static byte[] NewKey()
+      {
+          byte[] key = new byte[32];
+          new System.Security.Cryptography.RNGCryptoServiceProvider().GetBytes(key);
+          return key;
+      }
+      //cookie各值的签名,登录时存为Sign,客户端自造或改动的cookie验证不通过
+      public static string CookieSign(HttpCookie cookie)
+      {
+          StringBuilder values = new StringBuilder(cookie.Name);
+          foreach (string key in cookie.Values.AllKeys)
+              if (key != "Sign") values.Append("&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(cookie.Values[key]));
+          using (System.Security.Cryptography.HMACSHA256 hmac = new System.Security.Cryptography.HMACSHA256(cookieKey))
+              return Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(values.ToString())));
+      }
+      public static bool IsSigned(HttpCookie cookie)
+      {
+          return cookie != null && cookie.Values["Sign"] == CookieSign(cookie);
       }
       //生成略缩图
       public static void myGetThumbnailImage(string type, string strServerFile, string strSavePathFile, int iWidth, int iHeight, string BgColor)
@@ -141,6 +167,7 @@ namespace teldanor.app
           switch (type)
           {
               case "image/pjpeg":
+              case "image/jpeg":
                   bitmap.Save(strSavePathFile, System.Drawing.Imaging.ImageFormat.Jpeg);
                   break;
               case "image/gif":

@@ -19,7 +19,7 @@ public class APP2
  public static  string getString(string sql)
     {    string getString="";
          OleDbDataReader dr = DA2.dataReader(sql);
-            dr.Read();
+            if (dr.Read())
        getString = dr.GetString(0);
          dr.Close();
        return getString;
@@ -29,11 +29,13 @@ public class APP2
     public static bool IsFieldnull(string sql)
     {  
       OleDbDataReader dr= DA2.dataReader(sql);
+      try {
       dr.Read();
       if (dr.IsDBNull(0))
           return true;
       else
           return false;
+      } finally { dr.Close(); }
     
     }
   
@@ -41,7 +43,7 @@ public class APP2
       {
           int getInt = 0;
           OleDbDataReader dr = DA2.dataReader(sql);
-          dr.Read();
+          if (dr.Read())
           getInt = int.Parse(dr.GetValue(0).ToString());
           dr.Close();
           return getInt;
@@ -71,14 +73,17 @@ public class APP2
       }
       public static void CheckCookies(int check_grade)
       {
-          if (HttpContext.Current.Request.Cookies["UserInfo"] == null)
+          if (!APP.IsSigned(HttpContext.Current.Request.Cookies["UserInfo"]))
               HttpContext.Current.Response.Redirect("admin_login.aspx");
           else
           {
               HttpCookie cookie = HttpContext.Current.Request.Cookies["UserInfo"];
-              grade = int.Parse(cookie.Values["grade"].ToString());
+              int grade = int.Parse(cookie.Values["grade"].ToString());
               if(grade<check_grade)
-                  HttpContext.Current.Response.Write("<script>alert('你的权限不够');location.href('admin_main.htm')</script>");
+              {
+                  HttpContext.Current.Response.Write("<script>alert('你的权限不够');location.href=('admin_index_main.aspx')</script>");
+                  HttpContext.Current.Response.End();
+              }
           
           }
     
@@ -132,6 +137,7 @@ public class APP2
           switch (type)
           {
               case "image/pjpeg":
+              case "image/jpeg":
                   bitmap.Save(strSavePathFile, System.Drawing.Imaging.ImageFormat.Jpeg);
                   break;
               case "image/gif":
