@@ -43,13 +43,13 @@ namespace teldanor.Tests
         public void RepliesListNewestFirstWithTheEntryTitleAndDelete()
         {
             string u = U();
-            site.Sql("insert into king_info(cla1_no,title,desp) values(1,?,'d')", "题" + u);
+            site.Sql("insert into king_info(cla1_no,title,desp) values(1,?,'d')", "<q>题" + u);
             long mid = (long)site.Sql("select max(mat_no) from king_info");
             site.Sql("insert into king_reply(replyname,body,huifu,replytime) values('ann',?,?,'2030-01-01 10:00:00'),('ann',?,?,'2030-01-02 10:00:00')", mid, "旧" + u, mid, "新" + u);
             using (Browser b = Admin())
             {
                 string html = b.Get("admin_reply.aspx");
-                Assert.Contains("<td>新" + u + "</td><td><a href=# target=_blank>题" + u + "</a></td>", html);
+                Assert.Contains("<td>新" + u + "</td><td><a href=# target=_blank>&lt;q&gt;题" + u + "</a></td>", html);
                 Assert.True(html.IndexOf("新" + u) < html.IndexOf("旧" + u));
                 Assert.Contains("alert('删除成功！')", b.Click("旧" + u));
                 Assert.Equal(0L, Count("select count(*) from king_reply where huifu=?", "旧" + u));
@@ -101,13 +101,20 @@ namespace teldanor.Tests
         public void GuestbookAdminRepliesOnceAndDeletesWithReplies()
         {
             string u = U();
-            site.Sql("insert into guest_book(name,title,content,email) values('gn',?,'gc','g@x')", "留" + u);
+            site.Sql("insert into guest_book(name,title,content,email) values('gn',?,'<q>gc','g@x')", "留" + u);
             long id = (long)site.Sql("select max(id) from guest_book");
             site.Sql("insert into guest_reply(body,huifu) values(?,'网友说')", id);
+            using (Browser b = new Browser(site))
+                foreach (string page in new[] { "admin_guest.aspx", "admin_guest_reply.aspx?id=" + id })
+                {
+                    b.Get(page);
+                    Assert.EndsWith("/admin_login.aspx", b.Address.AbsolutePath);
+                }
             using (Browser b = Admin())
             {
                 Assert.Contains("<a href=admin_guest_reply.aspx?id=" + id + " target=_blank>回复</a>", b.Get("admin_guest.aspx"));
                 Assert.Contains("网友说", b.Get("admin_guest_reply.aspx?id=" + id));
+                Assert.Contains("内容：&lt;q&gt;gc", b.Html);
                 b.PostBack(new Dictionary<string, string> { { "Textbox3", "第一" }, { "Submit1", "回复" } });
                 Assert.Contains("alert('添加成功！')", b.Html);
                 Assert.Contains("第一</textarea>", b.Get("admin_guest_reply.aspx?id=" + id));

@@ -55,6 +55,9 @@ namespace teldanor.Tests
                 Assert.DoesNotContain("AdminInfo", b.Cookies.GetCookieHeader(new Uri(site.BaseUrl)));
                 b.Get("admin_info.aspx");
                 Assert.EndsWith("/admin_login.aspx", b.Address.AbsolutePath);
+                b.Cookies.Add(new Uri(site.BaseUrl), new System.Net.Cookie("AdminInfo", "UserName=admin&UserID=1"));
+                b.Get("admin_info.aspx");
+                Assert.EndsWith("/admin_login.aspx", b.Address.AbsolutePath);
             }
         }
 
@@ -111,12 +114,14 @@ namespace teldanor.Tests
             using (Browser b = AsAdmin(name))
             {
                 b.Get("admin_modify_password.aspx");
+                using (Browser other = AsAdmin()) other.Get("admin_modify_password.aspx");
                 Assert.Contains("alert('修改成功！')", b.PostBack(new Dictionary<string, string> { { "Password1", "new1" }, { "Password2", "new1" }, { "Submit1", "修改" } }));
             }
             using (Browser b = new Browser(site))
             {
                 Assert.Contains("登陆失败", Login(b, name, "admin"));
                 Assert.Contains("admin_index.aspx", Login(b, name, "new1"));
+                Assert.Contains("admin_index.aspx", Login(b, "admin", "admin"));
             }
         }
 
@@ -179,6 +184,13 @@ namespace teldanor.Tests
                 Assert.Contains("已审核", b.Html);
                 Assert.Contains("alert('删除成功！')", b.Click(title + "x"));
                 Assert.Equal("new text", site.Sql("select desp from king_info_recycle where title=?", title + "x"));
+
+                for (int i = 0; i <= 10; i++) site.Sql("insert into king_info(cla1_no,title) values(?,?)", cid, title + "p" + i);
+                b.PostBack(new Dictionary<string, string> { { "keyword", title + "p" }, { "Submit", "搜索" } });
+                Match next = Regex.Match(b.Html, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;&#39;\\)\">&gt;");
+                b.PostBack(new Dictionary<string, string> { { "keyword", title + "p" } }, next.Groups[1].Value);
+                Assert.Contains("<td>" + title + "p10</td>", b.Html);
+                Assert.Single(Regex.Matches(b.Html, "admin_info_modify"));
                 Assert.Equal(0L, site.Sql("select (select count(*) from king_info where mat_no=?)+(select count(*) from king_vote where mid=?)+(select count(*) from king_reply where body=?)", mid, mid, mid));
             }
         }

@@ -48,7 +48,7 @@ namespace teldanor.Tests
             try
             {
                 using (Bitmap b = new Bitmap(200, 100)) b.Save(src, System.Drawing.Imaging.ImageFormat.Png);
-                APP.myGetThumbnailImage("image/x-png", src, dst, 50, 50, "White");
+                APP.myGetThumbnailImage("image/jpeg", src, dst, 50, 50, "White");
                 using (Image t = Image.FromFile(dst)) Assert.Equal(new Size(50, 25), t.Size);
             }
             finally { File.Delete(src); File.Delete(dst); }

@@ -79,6 +79,7 @@ namespace teldanor.Tests
                 Assert.DoesNotContain("分类作品11<", html);
                 Assert.DoesNotContain("未审分类作品", html);
                 b.Row("target=_blank>分类作品11</a>");
+                Assert.DoesNotContain("<q>", b.Get("sort.aspx?cid=" + cid + "%3Cq%3E"));
             }
         }
 
@@ -88,8 +89,10 @@ namespace teldanor.Tests
             long mid = Entry("投票作品");
             using (Browser b = site.As("UserInfo", "votebob"))
             {
-                Assert.Contains("alert('投票成功！');location.href=('show.aspx?mid=" + mid + "')", b.Get("vote.aspx?mid=" + mid + "&type=1"));
+                Assert.Contains("alert('投票成功！');location.href=('sort.aspx?cid=0')", b.Get("vote.aspx?mid=" + mid + "&type=2&cid=%27%3Cq%3E"));
+                Assert.Contains("您已对次投过票！');location.href=('show.aspx?mid=" + mid + "')", b.Get("vote.aspx?mid=" + mid + "&type=1"));
                 Assert.Contains("您已对次投过票！');location.href=('sort.aspx?cid=9')", b.Get("vote.aspx?mid=" + mid + "&type=2&cid=9"));
+                Assert.Contains("您已对次投过票！');location.href=('sort.aspx?cid=0')", b.Get("vote.aspx?mid=" + mid + "&type=2&cid=%27%3Cq%3E"));
                 Assert.Equal(1L, site.Sql("select count(*) from king_vote where mid=? and publisher='votebob'", mid));
                 Assert.Equal(5L, site.Sql("select votecount from king_info where mat_no=?", mid));
             }
@@ -111,15 +114,15 @@ namespace teldanor.Tests
         [Fact]
         public void HotReplyAndVotePagesServeTheirParts()
         {
-            long mid = Entry("热门作品甲", hot: true);
+            long mid = Entry("热门<q>甲", hot: true);
             Entry("置顶作品乙", 9, true);
             site.Sql("insert into king_reply(replyname,body,huifu) values('甲评',?,'甲好')", mid);
             using (Browser b = new Browser(site))
             {
                 string html = b.Get("hot.aspx");
-                Assert.Contains("<a href=show.aspx?mid=" + mid + " style=color:red;font-size:12px>热门作品甲</a>", html);
+                Assert.Contains("<a href=show.aspx?mid=" + mid + " style=color:red;font-size:12px>热门&lt;q&gt;甲</a>", html);
                 Assert.DoesNotContain("置顶作品乙", html);
-                Assert.Contains("<a href=show.aspx?mid=" + mid + " style='color:red;font-size:12px'>热门作品甲</a>", b.Get("show.aspx?mid=" + mid));
+                Assert.Contains("<a href=show.aspx?mid=" + mid + " style='color:red;font-size:12px'>热门&lt;q&gt;甲</a>", b.Get("show.aspx?mid=" + mid));
                 Assert.Contains("1．甲好(甲评", b.Get("show_reply.aspx?mid=" + mid));
                 html = b.Get("show_vote.aspx?mid=" + mid);
                 Assert.Contains(">4</span>", html);

@@ -109,6 +109,9 @@ namespace teldanor.Tests
                 Assert.Null(b.Cookies.GetCookies(new Uri(site.BaseUrl))["UserInfo"]);
                 b.Get("user_info.aspx");
                 Assert.EndsWith("/user_login.aspx", b.Address.AbsolutePath);
+                b.Cookies.Add(new Uri(site.BaseUrl), new System.Net.Cookie("UserInfo", "UserNo=" + name + "&GroupCode=&UserType="));
+                b.Get("user_info.aspx");
+                Assert.EndsWith("/user_login.aspx", b.Address.AbsolutePath);
             }
         }
 
@@ -134,6 +137,7 @@ namespace teldanor.Tests
                 string html = b.Get("user_user.aspx");
                 Assert.Contains("value=\"a@b.cn\"", html);
                 Assert.Contains("value=\"123\"", html);
+                using (Browser other = As(NewUser())) other.Get("user_user.aspx");
                 b.PostBack(new Dictionary<string, string> { { "Textbox3", "new" }, { "Textbox5", "n@b.cn" }, { "Textbox6", "999" }, { "Submit1", "保存" } });
                 Assert.Contains("alert('修改成功！')", b.Html);
                 Assert.Equal(Md5("new") + "|" + Md5("new") + "|n@b.cn|999", site.Sql("select stone||'|'||pass2||'|'||mail||'|'||tel from king_user where user_no=?", name));
@@ -215,10 +219,10 @@ namespace teldanor.Tests
                 Assert.Contains("alert('修改成功！');location.href=('user_info.aspx')", b.Html);
                 Assert.Equal(cid2 + "|新标题|新内容|0", site.Sql("select cla1_no||'|'||title||'|'||desp||'|'||ispic from king_info where mat_no=?", mid));
                 b.Get("user_info_modify.aspx?id=" + mid);
-                Upload(b, new Dictionary<string, string> { { "DropDownList1", cid }, { "textbox1", "图标题" }, { "freetextbox2", "新内容" }, { "Submit1", "保存" } }, "p.JPG");
+                Upload(b, new Dictionary<string, string> { { "DropDownList1", cid }, { "textbox1", "图标题" }, { "freetextbox2", "图内容" }, { "Submit1", "保存" } }, "p.JPG");
                 Assert.Contains("alert('修改成功！')", b.Html);
             }
-            string spic = (string)site.Sql("select spic_path from king_info where mat_no=? and title='图标题' and ispic=1 and cla1_no=? and pic_path=replace(spic_path,'/s','/')", mid, cid);
+            string spic = (string)site.Sql("select spic_path from king_info where mat_no=? and title='图标题' and desp='图内容' and ispic=1 and cla1_no=? and pic_path=replace(spic_path,'/s','/')", mid, cid);
             Assert.True(File.Exists(Path.Combine(site.WebRoot, spic)));
         }
 
