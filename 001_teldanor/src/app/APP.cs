@@ -113,7 +113,7 @@ namespace teldanor.app
           foreach (string key in cookie.Values.AllKeys)
               if (key != "Sign") values.Append("&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(cookie.Values[key]));
           using (System.Security.Cryptography.HMACSHA256 hmac = new System.Security.Cryptography.HMACSHA256(cookieKey))
-              return Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(values.ToString())));
+              return BitConverter.ToString(hmac.ComputeHash(Encoding.UTF8.GetBytes(values.ToString()))).Replace("-", "");
       }
       public static bool IsSigned(HttpCookie cookie)
       {
