@@ -23,7 +23,7 @@ namespace teldanor.Tests
         {
             Root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(Root, "start"))) Root = Path.GetDirectoryName(Root.TrimEnd('/'));
-            WebRoot = Path.Combine(Root, "002_teldanor", "src");
+            WebRoot = Path.Combine(Root, "teldanor");
             foreach (string f in Directory.GetFiles(Path.Combine(WebRoot, "App_Data"), "teldanor.db*")) File.Delete(f);
             int port = FreePort();
             BaseUrl = "http://127.0.0.1:" + port + "/";
