@@ -63,7 +63,7 @@ namespace teldanor
 			ReplyName=Text2.Value.Trim();
 			huifu=TEXTAREA1.Value.Trim().Replace("\r\n","<br>"); 
 			string cmdText="insert into king_reply(ReplyName,body,huifu,lastip)values('"+ReplyName.Replace("'","''")+"',"+mid+",'"+huifu.Replace("'","''")+"','" + Request.UserHostAddress.ToString() + "')";
-			teldanor.DAL.DA2.excuteSql(cmdText);
+			teldanor.DAL.DA.excuteSql(cmdText);
             Response.Write("<script language='javascript'>alert('提交成功！');location.href=('show.aspx?mid=" + Request["mid"].ToString() + "');</script>");
 		
 		}

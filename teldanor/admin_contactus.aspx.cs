@@ -22,7 +22,7 @@ namespace teldanor
 
         private void Bind()
         {
-            dt1 = DAL.DA2.dataTable("select * from king_contactus order by c_date desc");
+            dt1 = DAL.DA.dataTable("select * from king_contactus order by c_date desc");
             grid.DataSource = dt1;
             grid.DataBind();
         }
@@ -52,7 +52,7 @@ namespace teldanor
             string id = grid.DataKeys[e.Item.ItemIndex].ToString();
             string sql;
             sql = "delete from king_contactus where c_id=" + id + "";
-            DAL.DA2.excuteSql(sql);
+            DAL.DA.excuteSql(sql);
             Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功！');location.href=('admin_contactus.aspx');</script>");
         }
         private void grid_ItemCreated(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)

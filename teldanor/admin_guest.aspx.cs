@@ -85,7 +85,7 @@ namespace teldanor
             try
             {
 
-                dt1 = DAL.DA2.dataTable(sqlstr);
+                dt1 = DAL.DA.dataTable(sqlstr);
                 LbNews_Article.DataSource = dt1;
                 LbNews_Article.DataBind();
                 //显示翻页信息
@@ -133,8 +133,8 @@ namespace teldanor
             int empId = int.Parse(LbNews_Article.DataKeys[e.Item.ItemIndex].ToString());
             string sqlString = "delete from guest_book WHERE id = " + empId + "";
             string sqlString2 = "delete from guest_reply where body=" + empId + "";
-            DAL.DA2.excuteSql(sqlString);
-            DAL.DA2.excuteSql(sqlString2);
+            DAL.DA.excuteSql(sqlString);
+            DAL.DA.excuteSql(sqlString2);
             Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功');location.href=('admin_guest.aspx');</script>");
 
         }

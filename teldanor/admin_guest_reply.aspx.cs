@@ -32,7 +32,7 @@ namespace teldanor
                 AdminCookie();
                 string sqlstr;
                 sqlstr = "select * from guest_reply where body=" + BookId() + " and name='admin'";
-                dr1 = DAL.DA2.dataReader(sqlstr);
+                dr1 = DAL.DA.dataReader(sqlstr);
                 if (dr1.Read())
                 {
                     dr1.Close();
@@ -45,7 +45,7 @@ namespace teldanor
 
         public void show()
         {
-            dr1 = DAL.DA2.dataReader("select * from guest_book where id=" + BookId() + "");
+            dr1 = DAL.DA.dataReader("select * from guest_book where id=" + BookId() + "");
             if (!dr1.Read()) { dr1.Close(); return; }
             Response.Write("<table cellSpacing=0 cellPadding=0 style='BORDER-COLLAPSE: collapse' width=600 align=center border=1>");
             Response.Write("<tr height=25><td class=title><b>标题：" + HttpUtility.HtmlEncode(dr1["title"].ToString()) + "</b></td></tr>");
@@ -56,7 +56,7 @@ namespace teldanor
             //管理员回复
             string sqlstr;
             sqlstr = "select * from guest_reply where body=" + BookId() + " and name='admin'";
-            dr1 = DAL.DA2.dataReader(sqlstr);
+            dr1 = DAL.DA.dataReader(sqlstr);
             if (dr1.Read())
                 Response.Write("<tr><td><span style='color:blue'>管理员回复: <br>" + dr1["huifu"] + "</spn></td></tr>");
             dr1.Close();
@@ -64,7 +64,7 @@ namespace teldanor
 
             //网友回复
             Response.Write("<br><table cellSpacing=0 cellPadding=0 width=600 align=center border=0><tr><td>网友回复</td></tr></table>");
-            dr1 = DAL.DA2.dataReader("select * from guest_reply where body=" + BookId() + " and name is null");
+            dr1 = DAL.DA.dataReader("select * from guest_reply where body=" + BookId() + " and name is null");
             int i = 1;
             while (dr1.Read())
             {
@@ -97,19 +97,19 @@ namespace teldanor
             string sqlstr;
             sqlstr = "";
             sqlstr = "select * from guest_reply where body=" + BookId() + " and name='admin'";
-            dr1 = DAL.DA2.dataReader(sqlstr);
+            dr1 = DAL.DA.dataReader(sqlstr);
             if (dr1.Read())
             {
                 sqlstr = "update guest_reply set huifu='" + replycont + "',replytime='" + System.DateTime.Now.ToString() + "' where  body=" + BookId() + " and name='admin'";
                 dr1.Close();
-                DAL.DA2.excuteSql(sqlstr);
+                DAL.DA.excuteSql(sqlstr);
                 Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('修改成功！');location.href=('admin_guest_reply.aspx?id=" + BookId() + "');</script>");
             }
             else
             {
                 dr1.Close();
                 sqlstr = "insert into guest_reply(name,body,huifu,lastip)values('admin'," + BookId() + ",'" + replycont + "','" + Request.UserHostAddress.ToString() + "')";
-                DAL.DA2.excuteSql(sqlstr);
+                DAL.DA.excuteSql(sqlstr);
                 Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('添加成功！');location.href=('admin_guest_reply.aspx?id=" + BookId() + "');</script>");
             }
         }

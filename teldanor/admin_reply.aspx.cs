@@ -25,7 +25,7 @@ namespace teldanor
 
         private void Bind()
         {
-            dt1 = DA2.dataTable("select * from king_reply order by Replytime desc");
+            dt1 = DA.dataTable("select * from king_reply order by Replytime desc");
             grid.DataSource = dt1;
             grid.DataBind();
         }
@@ -73,7 +73,7 @@ namespace teldanor
 
             string mat3 = grid.DataKeys[e.Item.ItemIndex].ToString();
             string app4 = "delete from king_reply where sysid=" + mat3 + "";
-            DA2.excuteSql(app4);
+            DA.excuteSql(app4);
             Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功！');location.href=('admin_reply.aspx');</script>");
 
         }

@@ -20,7 +20,7 @@ namespace teldanor {
     }
 	
     private void Bind(){
-      dt1=DA2.dataTable("select * from king_vote order by Votetime desc");
+      dt1=DA.dataTable("select * from king_vote order by Votetime desc");
       grid.DataSource=dt1;
       grid.DataBind();
     }
@@ -57,7 +57,7 @@ namespace teldanor {
     private void grid_DeleteCommand(object source, DataGridCommandEventArgs e){
       string voteid=grid.DataKeys[e.Item.ItemIndex].ToString();
       string delsql= "delete from king_vote where vid=" + voteid + ""; 
-      DA2.excuteSql(delsql);
+      DA.excuteSql(delsql);
       base.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功！');location.href=('admin_vote.aspx');</script>");
     }
     

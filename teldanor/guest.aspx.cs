@@ -43,7 +43,7 @@ namespace teldanor {
         if(ShowType=="def")
         SqlString_ShowAll="select * from guest_book order by addtime desc";
         try{
-          dt1=DA2.dataTable(SqlString_ShowAll);
+          dt1=DA.dataTable(SqlString_ShowAll);
           LbNews_Article.DataSource=dt1;
           LbNews_Article.DataBind();
           CurrentPage.Text="第"+ (LbNews_Article.CurrentPageIndex+1) +"页";

@@ -43,7 +43,7 @@ namespace teldanor {
 		  +textbox1.Text.Trim().Replace("'","''") + "','" 
 		  +freetextbox2.Text.Replace("'","''") + "','"
 		  +Request.UserHostAddress.ToString() + "')" ; 
-		  DA2.excuteSql(addsql);
+		  DA.excuteSql(addsql);
 		  base.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('添加成功！');location.href=('guest.aspx');</script>");
 		} 
 		}

@@ -37,7 +37,7 @@ namespace teldanor {
 		rd.Close();
 		} 
 		 public void show(){
-		  dr1=DA2.dataReader("select * from guest_book where id=" + GuestId + "");
+		  dr1=DA.dataReader("select * from guest_book where id=" + GuestId + "");
 		  if (!dr1.Read()) { dr1.Close(); return; }
 		  Response.Write("<table cellSpacing=0 cellPadding=0 width=600 align=center border=0>");
 		  Response.Write("<tr height=25 align=center><td class=title><span style='color:#FFFFFF;font-weight:bold'>标题：" + HttpUtility.HtmlEncode(dr1["title"].ToString()) + "</span></td></tr>");
@@ -47,14 +47,14 @@ namespace teldanor {
 		  
 		  //显示站长回复
 		  string reply1="select * from guest_reply where body=" + GuestId + " and name='admin'";
-          dr1=DA2.dataReader(reply1);
+          dr1=DA.dataReader(reply1);
           if  (dr1.Read())
 		  Response.Write("<tr><td class=tdbg><span style='color:blue'>管理员回复: <br>" + dr1["huifu"] +"</spn></td></tr>");
 		  dr1.Close();
 		  Response.Write("</table>");
           
 		  //显示网友跟帖回复
-		  dr1=DA2.dataReader("select * from guest_reply where body=" + GuestId + " and name is null");
+		  dr1=DA.dataReader("select * from guest_reply where body=" + GuestId + " and name is null");
 
 		  Response.Write("<br><table cellSpacing=0 cellPadding=0 width=600 align=center border=0><tr><td>网友回复</td></tr></table>");
 		  int i=1;
@@ -98,7 +98,7 @@ namespace teldanor {
 		string lyxResul;
         string Path_Info=Textbox3.Text.Trim().Replace("'"," ");
 		     lyxResul="insert into guest_reply(body,huifu,lastip)values(" + GuestId + ",'" + Path_Info +"','"+ Request.UserHostAddress.ToString() +"')";
-		DA2.excuteSql(lyxResul);
+		DA.excuteSql(lyxResul);
         base.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('添加成功！');location.href=('guest_show.aspx?id=" + GuestId + "');</script>");
 		}
 		}

@@ -73,7 +73,7 @@ namespace teldanor
 
 				string cmdText;
                 cmdText = "insert into king_user(user_no,stone,mail,tel,pass2) values('" + textbox1.Text.Trim().Replace("'","''") + "','" + pass2 + "','" + Textbox5.Text.Trim().Replace("'","''") + "','" + Textbox6.Text.Trim().Replace("'","''") + "','" + pass2 + "')";
-                teldanor.DAL.DA2.excuteSql(cmdText);
+                teldanor.DAL.DA.excuteSql(cmdText);
 				Response.Write("<script language='javascript'>alert('注册成功，请登陆');location.href=('user_login.aspx');</script>");
 			}
 		}

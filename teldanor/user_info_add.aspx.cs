@@ -41,7 +41,7 @@ namespace teldanor {
 				user_no = cookie.Values["UserNo"].ToString();
 				group1 = cookie.Values["GroupCode"].ToString();
 				//----------------------------发布留言下拉列表
-				dt1=	DAL.DA2.dataTable("select * from king_cla");
+				dt1=	DAL.DA.dataTable("select * from king_cla");
 				DropDownList1.DataSource=dt1;
 				DropDownList1.DataTextField="cla1_name";
 				DropDownList1.DataValueField="cla1_no";

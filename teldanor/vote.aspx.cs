@@ -18,7 +18,7 @@ namespace teldanor {
 				HttpCookie roler=Request.Cookies["UserInfo"];
 				user_no=roler.Values["UserNo"].ToString(); 
 				
-				dr1=DAL.DA3.dataReader ("select * from king_vote where publisher='"+(user_no+"").Replace("'","''")+"' and mid= "+ RequestInt("mid") +"");
+				dr1=DAL.DA.dataReader ("select * from king_vote where publisher='"+(user_no+"").Replace("'","''")+"' and mid= "+ RequestInt("mid") +"");
 				string redurl;
 				if (dr1.Read()){
 				redurl="";
@@ -44,8 +44,8 @@ namespace teldanor {
 		public void Addvote(){
 			string addvote="insert into king_vote(mid,publisher,Lastip) values("+ RequestInt("mid") +",'"+(user_no+"").Replace("'","''")+"','"+ Request.UserHostAddress.ToString() +"')";
 			string addvote2="update king_info set votecount=votecount+1 where mat_no = "+ RequestInt("mid") +"";
-			DAL.DA3.excuteSql(addvote);
-			DAL.DA3.excuteSql(addvote2);
+			DAL.DA.excuteSql(addvote);
+			DAL.DA.excuteSql(addvote2);
 			
 				string redurl;
 				redurl="";

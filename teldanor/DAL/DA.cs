@@ -46,6 +46,4 @@ namespace teldanor.DAL
             }
         }
     }
-    public class DA2 : DA { }
-    public class DA3 : DA { }
 }

@@ -18,7 +18,7 @@ public class APP2
 
  public static  string getString(string sql)
     {    string getString="";
-         OleDbDataReader dr = DA2.dataReader(sql);
+         OleDbDataReader dr = DA.dataReader(sql);
             if (dr.Read())
        getString = dr.GetString(0);
          dr.Close();
@@ -28,7 +28,7 @@ public class APP2
     //判断是否为null
     public static bool IsFieldnull(string sql)
     {  
-      OleDbDataReader dr= DA2.dataReader(sql);
+      OleDbDataReader dr= DA.dataReader(sql);
       try {
       dr.Read();
       if (dr.IsDBNull(0))
@@ -42,7 +42,7 @@ public class APP2
       public static int getInt(string sql)
       {
           int getInt = 0;
-          OleDbDataReader dr = DA2.dataReader(sql);
+          OleDbDataReader dr = DA.dataReader(sql);
           if (dr.Read())
           getInt = int.Parse(dr.GetValue(0).ToString());
           dr.Close();
