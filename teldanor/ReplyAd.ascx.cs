@@ -56,10 +56,9 @@ namespace teldanor
 
 		private void Submit1_ServerClick(object sender, System.EventArgs e)
 		{
-			string title="", ReplyName="",huifu="" ,s="";
+			string ReplyName="",huifu="";
 
 			int mid=int.Parse(Request["mid"].ToString());
-			title=Text1.Value.Trim();
 			ReplyName=Text2.Value.Trim();
 			huifu=TEXTAREA1.Value.Trim().Replace("\r\n","<br>"); 
 			string cmdText="insert into king_reply(ReplyName,body,huifu,lastip)values('"+ReplyName.Replace("'","''")+"',"+mid+",'"+huifu.Replace("'","''")+"','" + Request.UserHostAddress.ToString() + "')";

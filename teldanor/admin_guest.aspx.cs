@@ -21,10 +21,7 @@ namespace teldanor
         protected System.Web.UI.WebControls.Label PageCount1;
         protected System.Web.UI.WebControls.Label CurrentPage;
         protected System.Web.UI.WebControls.DropDownList Lb_jp;
-        protected System.Data.OleDb.OleDbDataReader dr1;
         protected System.Data.OleDb.OleDbDataReader rd;
-        protected System.Data.DataTable dt1;
-        protected System.Data.DataTable dt2;
         private void Page_Load(object sender, System.EventArgs e)
         {
             if (!Page.IsPostBack)

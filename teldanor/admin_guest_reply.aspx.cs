@@ -14,10 +14,7 @@ namespace teldanor
         protected System.Web.UI.WebControls.TextBox Textbox3;
         protected System.Web.UI.WebControls.RequiredFieldValidator Requiredfieldvalidator1;
         protected System.Web.UI.HtmlControls.HtmlInputButton Submit1;
-        protected System.Data.OleDb.OleDbDataReader dr1;
         protected System.Data.OleDb.OleDbDataReader rd;
-        protected System.Data.DataTable dt1;
-        protected System.Data.DataTable dt2;
 
         private string BookId()
         {

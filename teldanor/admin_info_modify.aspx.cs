@@ -24,8 +24,6 @@ namespace teldanor
         protected System.Web.UI.WebControls.CheckBox Checkbox2;
         protected System.Web.UI.HtmlControls.HtmlInputFile src2;
         protected System.Web.UI.HtmlControls.HtmlInputButton Submit1;
-        private System.Drawing.Image image;
-        private System.Drawing.Image newimage;
         protected string imagePath;
         protected string imageType;
         protected string imageName;
@@ -157,7 +155,6 @@ namespace teldanor
 
 		}
 		#endregion
-		private System.Drawing.Image.GetThumbnailImageAbort callb = null;
 		private void Submit1_ServerClick(object sender, System.EventArgs e)
 		{
 			int bu;

@@ -5,7 +5,6 @@ using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Web;
-using System.Text;
 using System.Data.OleDb;
 using teldanor.DAL;
 namespace teldanor

@@ -26,7 +26,6 @@ namespace teldanor {
 		}
 		public string Title(object a){
 			string m1="";
-			string m2="";
 			string mm="";
 			m1=HttpUtility.HtmlEncode(app.APP.getString("select title from king_info where mat_no="+ a +""));
 			mm="<a href=show.aspx?mid="+ a +" target=_blan>"+ m1 +"</a>";

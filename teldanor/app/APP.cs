@@ -4,7 +4,6 @@ using System.Data.OleDb;
 using teldanor.DAL;
 using System.Web;
 using System.Drawing;
-using teldanor.DAL;
 using System.Text.RegularExpressions;
 namespace teldanor.app
 {
