@@ -50,7 +50,7 @@ namespace teldanor
 
         private void LbNews_Class_EditCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
         {
-            LbNews_Class.EditItemIndex = (int)e.Item.ItemIndex;
+            LbNews_Class.EditItemIndex = e.Item.ItemIndex;
             LbNewsClass();
         }
 
@@ -105,7 +105,7 @@ namespace teldanor
 
         private void LbNews_Class_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
         {
-            this.LbNews_Class.CurrentPageIndex = (int)(e.NewPageIndex);
+            this.LbNews_Class.CurrentPageIndex = e.NewPageIndex;
             LbNewsClass();
         }
     }

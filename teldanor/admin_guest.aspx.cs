@@ -68,7 +68,7 @@ namespace teldanor
                     LbNews_Article.CurrentPageIndex = 0;
                     break;
             }
-            int def = int.Parse(LbNews_Article.CurrentPageIndex.ToString()) + 1;
+            int def = LbNews_Article.CurrentPageIndex + 1;
             this.LbNews("def");
             this.JpData(def);
         }
@@ -156,7 +156,7 @@ namespace teldanor
 
         private void LbNews_Article_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
         {
-            this.LbNews_Article.CurrentPageIndex = (int)(e.NewPageIndex);
+            this.LbNews_Article.CurrentPageIndex = e.NewPageIndex;
             LbNews("def");
         }
     }

@@ -91,9 +91,9 @@ namespace teldanor
 			if (e.Item.ItemType== ListItemType.Item || e.Item.ItemType== ListItemType.AlternatingItem || e.Item.ItemType== ListItemType.SelectedItem)
 			{
 				TableCell MyTableCell; 
-				MyTableCell =(TableCell)((System.Web.UI.WebControls.TableRow)(e.Item)).Cells[6];
+				MyTableCell =e.Item.Cells[6];
 
-				LinkButton lb=((LinkButton)((System.Web.UI.WebControls.TableCell)(MyTableCell)).Controls[0]);
+				LinkButton lb=(LinkButton)MyTableCell.Controls[0];
 				lb.Attributes.Add("onclick","return confirm('确定删除选定记录吗?')");
 				lb.Text="删除";
 			}

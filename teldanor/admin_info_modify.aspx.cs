@@ -75,7 +75,7 @@ namespace teldanor
 				if(iSource.Width>iWidth)
 				{
 					iWidthH = iWidth;
-					iHeightH =(int)(iSource.Height*iWidth/iSource.Width);
+					iHeightH =iSource.Height*iWidth/iSource.Width;
 				}
 				else
 				{
@@ -87,7 +87,7 @@ namespace teldanor
 			{
 				if(iSource.Height>iHeight)
 				{
-					iWidthH = (int)(iSource.Width*iHeight/iSource.Height);
+					iWidthH = iSource.Width*iHeight/iSource.Height;
 					iHeightH = iHeight;
 				}
 				else

@@ -79,15 +79,15 @@ namespace teldanor
 			if (e.Item.ItemType== ListItemType.Item || e.Item.ItemType== ListItemType.AlternatingItem || e.Item.ItemType== ListItemType.SelectedItem)
 			{
 				TableCell MyTableCell; 
-				MyTableCell =(TableCell)((System.Web.UI.WebControls.TableRow)(e.Item)).Cells[3];
+				MyTableCell =e.Item.Cells[3];
 
-				LinkButton lb=((LinkButton)((System.Web.UI.WebControls.TableCell)(MyTableCell)).Controls[0]);
+				LinkButton lb=(LinkButton)MyTableCell.Controls[0];
 				lb.Attributes.Add("onclick","return confirm('确定还原选定记录吗?')");
 				lb.Text="还原";
 
-				MyTableCell =(TableCell)((System.Web.UI.WebControls.TableRow)(e.Item)).Cells[4];
+				MyTableCell =e.Item.Cells[4];
 
-				LinkButton lb2=((LinkButton)((System.Web.UI.WebControls.TableCell)(MyTableCell)).Controls[0]);
+				LinkButton lb2=(LinkButton)MyTableCell.Controls[0];
 				lb2.Attributes.Add("onclick","return confirm('确定删除选定记录吗?')");
 				lb2.Text="删除";
                 

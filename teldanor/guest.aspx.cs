@@ -96,7 +96,7 @@ namespace teldanor {
                     LbNews_Article.CurrentPageIndex = 0;
                     break;
             }
-            int CurrentShowIndex=int.Parse(LbNews_Article.CurrentPageIndex.ToString())+1;
+            int CurrentShowIndex=LbNews_Article.CurrentPageIndex+1;
            LbNews("def");
           JpData(CurrentShowIndex);
         }

@@ -51,7 +51,7 @@ namespace teldanor {
 		Style_css=teldanor.app.APP.getString("select S_Css from king_Skins where S_Isdef=1");
 		else 
 		{
-		System.Web.HttpCookie mycss=(System.Web.HttpCookie)Request.Cookies["mycss"];
+		System.Web.HttpCookie mycss=Request.Cookies["mycss"];
 		Style_css=mycss.Values["css2"].ToString();
 		}
 
@@ -69,7 +69,7 @@ namespace teldanor {
 	  
        private void ddl_css_SelectedIndexChanged(object sender, System.EventArgs e){
        System.Web.HttpCookie myCookie = new System.Web.HttpCookie("mycss");
-       myCookie.Values.Add("css2",ddl_css.SelectedItem.Value.ToString());
+       myCookie.Values.Add("css2",ddl_css.SelectedItem.Value);
        Response.AppendCookie(myCookie);
        myCookie.Expires=System.DateTime.MaxValue;
        Response.Redirect("index.aspx");

@@ -42,7 +42,7 @@ namespace teldanor {
 		Style_css=teldanor.app.APP.getString("select S_Css from king_Skins where S_Isdef=1");
 		else 
 		{
-		System.Web.HttpCookie mycss=(System.Web.HttpCookie)Request.Cookies["mycss"];
+		System.Web.HttpCookie mycss=Request.Cookies["mycss"];
 		Style_css=mycss.Values["css2"].ToString();
 		}
 

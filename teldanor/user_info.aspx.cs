@@ -71,7 +71,7 @@ namespace teldanor {
 
 		private void grid_ItemCreated(object sender, DataGridItemEventArgs e) {
 			if(e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem || e.Item.ItemType == ListItemType.EditItem) {
-				TableCell tc = ((TableRow)e.Item).Cells[3];
+				TableCell tc = e.Item.Cells[3];
 				LinkButton DeleteButton = (LinkButton)tc.Controls[0];
 				DeleteButton.Attributes.Add("onclick","return confirm('确定删除选定记录吗?')");
 				DeleteButton.Text = "删除";

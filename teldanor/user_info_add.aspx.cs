@@ -150,7 +150,7 @@ namespace teldanor {
 		private void Submit1_ServerClick(object sender, System.EventArgs e) {
 			if (!Page.IsValid) return;
 			//----------------------------图片
-			int class1 = Int32.Parse (DropDownList1.SelectedItem.Value.ToString());
+			int class1 = Int32.Parse (DropDownList1.SelectedItem.Value);
 			int yes_no;
 			string mat_path = "";
 			string mat_path7 = "";
