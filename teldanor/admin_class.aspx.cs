@@ -27,8 +27,7 @@ namespace teldanor
         }
         public int KingCount(object a)
         {
-            int tempa = app.APP.getInt("select count(*) from king_info where cla1_no=" + a.ToString() + "");
-            return tempa;
+            return app.APP.getInt("select count(*) from king_info where cla1_no=" + a.ToString() + "");
         }
         override protected void OnInit(EventArgs e)
         {

@@ -98,15 +98,12 @@ namespace teldanor
 
         public string LbNews_Edit(object a, object b)
         {
-            string c = HttpUtility.HtmlEncode(a.ToString());
-            string d;
-            d = "<a href=guest_show.aspx?id=" + b.ToString() + " target=_blank>" + c + "</a>";
-            return d;
+            string title = HttpUtility.HtmlEncode(a.ToString());
+            return "<a href=guest_show.aspx?id=" + b.ToString() + " target=_blank>" + title + "</a>";
         }
         public string Link(object a)
         {
-            string c = "<a href=admin_guest_reply.aspx?id=" + a.ToString() + " target=_blank>回复</a>";
-            return c;
+            return "<a href=admin_guest_reply.aspx?id=" + a.ToString() + " target=_blank>回复</a>";
         }
 
 

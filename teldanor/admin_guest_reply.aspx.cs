@@ -92,7 +92,6 @@ namespace teldanor
             if (!Page.IsValid) return;
             string replycont = Textbox3.Text.Trim().Replace("\r\n", "<br>").Replace("'", " ");
             string sqlstr;
-            sqlstr = "";
             sqlstr = "select * from guest_reply where body=" + BookId() + " and name='admin'";
             dr1 = DAL.DA.dataReader(sqlstr);
             if (dr1.Read())

@@ -44,9 +44,7 @@ namespace teldanor
         }
 
 		public string Link (object a){
-			string l;
-			l="<a href=admin_info_modify.aspx?id=" + a.ToString() + "&cityid="+ pot1 +">修改</a>";
-			return l;
+			return "<a href=admin_info_modify.aspx?id=" + a.ToString() + "&cityid="+ pot1 +">修改</a>";
 		}
 		public string Format(object a)
 		{

@@ -39,9 +39,7 @@ namespace teldanor
         }
         public string Topic(object a)
         {
-            string link;
-            link = "<a href=# target=_blank>" + HttpUtility.HtmlEncode(APP2.getString("select mid(title,1,20) as title2 from king_info where mat_no=" + a.ToString() + "")) + "</a>";
-            return link;
+            return "<a href=# target=_blank>" + HttpUtility.HtmlEncode(APP2.getString("select mid(title,1,20) as title2 from king_info where mat_no=" + a.ToString() + "")) + "</a>";
         }
         #region Web 窗体设计器生成的代码
         override protected void OnInit(EventArgs e)

@@ -25,9 +25,7 @@ namespace teldanor {
 	  }
 	  
 	  public string Link(object a) {
-		string a1;
-		a1= "<a href=admin_user_modify.aspx?id=" + a.ToString() + ">修改</a>";
-		return a1;
+		return "<a href=admin_user_modify.aspx?id=" + a.ToString() + ">修改</a>";
 	  }
 
  #region Web 窗体设计器生成的代码

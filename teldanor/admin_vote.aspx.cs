@@ -33,8 +33,7 @@ namespace teldanor {
     }
 	
     public string Topic(object a){
-      string b=HttpUtility.HtmlEncode(APP2.getString("select mid(title,1,20) as title2 from king_info where mat_no=" + a.ToString() +""));
-      return b;
+      return HttpUtility.HtmlEncode(APP2.getString("select mid(title,1,20) as title2 from king_info where mat_no=" + a.ToString() +""));
     }
 
     override protected void OnInit(EventArgs e) {

@@ -65,14 +65,11 @@ namespace teldanor {
 
 		 public string LbNews_Edit(object a,object b)
 		 {
-		   string a1;
-		   a1="<a href=guest_show.aspx?id=" + HttpUtility.UrlEncode(b.ToString()) + " target=_blank>" + HttpUtility.HtmlEncode(a.ToString()) + "</a>";
-		   return a1;
+		   return "<a href=guest_show.aspx?id=" + HttpUtility.UrlEncode(b.ToString()) + " target=_blank>" + HttpUtility.HtmlEncode(a.ToString()) + "</a>";
 		 } 
 		  public string ReplyCount(object a)
 		 {
-		  string reply=teldanor.app.APP2.getInt("select count(*) from guest_reply where body=" + a.ToString() + "").ToString();
-		  return reply;
+		  return teldanor.app.APP2.getInt("select count(*) from guest_reply where body=" + a.ToString() + "").ToString();
 		}
 	   
 		

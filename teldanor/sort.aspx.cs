@@ -63,9 +63,7 @@ namespace teldanor
 	}
 	public string Link(object a,object b)
 	{
-		string c;
-		c="<a href="+a.ToString()+" target=_blank>"+HttpUtility.HtmlEncode(b.ToString())+"</a>";
-		return c;
+		return "<a href="+a.ToString()+" target=_blank>"+HttpUtility.HtmlEncode(b.ToString())+"</a>";
 	}
 	#region Web 窗体设计器生成的代码
 	override protected void OnInit(EventArgs e)

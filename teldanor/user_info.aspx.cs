@@ -35,9 +35,7 @@ namespace teldanor {
 		}
 
 		public string Link(object a){
-			string r2;
-			r2 = "<a href=user_info_modify.aspx?id="+ a +">修改</a>";
-			return r2;
+			return "<a href=user_info_modify.aspx?id="+ a +">修改</a>";
 		}
 
 		public string Format(object a) {

@@ -25,11 +25,8 @@ namespace teldanor {
 			grid.DataBind();
 		}
 		public string Title(object a){
-			string m1="";
-			string mm="";
-			m1=HttpUtility.HtmlEncode(app.APP.getString("select title from king_info where mat_no="+ a +""));
-			mm="<a href=show.aspx?mid="+ a +" target=_blan>"+ m1 +"</a>";
-			return mm;
+			string title=HttpUtility.HtmlEncode(app.APP.getString("select title from king_info where mat_no="+ a +""));
+			return "<a href=show.aspx?mid="+ a +" target=_blan>"+ title +"</a>";
 		}
 		public string Format(object a) {
 			string r2=a.ToString();

@@ -21,7 +21,6 @@ namespace teldanor {
 				dr1=DAL.DA.dataReader ("select * from king_vote where publisher='"+(user_no+"").Replace("'","''")+"' and mid= "+ RequestInt("mid") +"");
 				string redurl;
 				if (dr1.Read()){
-				redurl="";
 				if (Request["type"]=="1") redurl="show.aspx?mid="+ RequestInt("mid") +""; 
 				else if (Request["type"]=="2") redurl="sort.aspx?cid="+ RequestInt("cid") +"";
 				else if (Request["type"]=="3") redurl="sort2.aspx?cid="+ RequestInt("cid") +"";
@@ -48,7 +47,6 @@ namespace teldanor {
 			DAL.DA.excuteSql(addvote2);
 			
 				string redurl;
-				redurl="";
 				if (Request["type"]=="1") redurl="show.aspx?mid="+ RequestInt("mid") +""; 
 				else if (Request["type"]=="2") redurl="sort.aspx?cid="+ RequestInt("cid") +"";
 				else if (Request["type"]=="3") redurl="sort2.aspx?cid="+ RequestInt("cid") +"";
