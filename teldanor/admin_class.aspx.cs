@@ -62,11 +62,11 @@ namespace teldanor
         private void LbNews_Class_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
         {
 
-            int empId = int.Parse(LbNews_Class.DataKeys[e.Item.ItemIndex].ToString());
-            string sqlString = "delete from king_cla WHERE cla1_no = " + empId + "";
-            string sqlString2 = "delete from king_info where cla1_no= " + empId + "";
-            string sqlString3 = "delete from king_vote where mid in (select mat_no from king_info where cla1_no= " + empId + ")";
-            string sqlString4 = "delete from king_reply where Body in (select mat_no from king_info where cla1_no= " + empId + ")";
+            int classId = int.Parse(LbNews_Class.DataKeys[e.Item.ItemIndex].ToString());
+            string sqlString = "delete from king_cla WHERE cla1_no = " + classId + "";
+            string sqlString2 = "delete from king_info where cla1_no= " + classId + "";
+            string sqlString3 = "delete from king_vote where mid in (select mat_no from king_info where cla1_no= " + classId + ")";
+            string sqlString4 = "delete from king_reply where Body in (select mat_no from king_info where cla1_no= " + classId + ")";
             DAL.DA.excuteSql(sqlString4);
             DAL.DA.excuteSql(sqlString3);
             DAL.DA.excuteSql(sqlString2);
@@ -78,12 +78,12 @@ namespace teldanor
         private void LbNews_Class_UpdateCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
         {
             TextBox txtCol0 = (TextBox)e.Item.Cells[1].Controls[0];
-            int empId = int.Parse(LbNews_Class.DataKeys[e.Item.ItemIndex].ToString());
+            int classId = int.Parse(LbNews_Class.DataKeys[e.Item.ItemIndex].ToString());
             if (txtCol0.Text == "" || txtCol0.Text == null)
                 Response.Write("<script>alert('不能输入空内容');history.back();</script>");
             else
             {
-                DAL.DA.excuteSql("UPDATE king_cla SET cla1_name = '" + txtCol0.Text.Replace("'", "''") + "' WHERE  cla1_no = " + empId + "");
+                DAL.DA.excuteSql("UPDATE king_cla SET cla1_name = '" + txtCol0.Text.Replace("'", "''") + "' WHERE  cla1_no = " + classId + "");
                 Response.Write("<script>alert('更改成功');location.href=('admin_class.aspx');</script>");
                 LbNews_Class.EditItemIndex = -1;
                 LbNewsClass();

@@ -124,9 +124,9 @@ namespace teldanor
         private void LbNews_Article_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
         {
 
-            int empId = int.Parse(LbNews_Article.DataKeys[e.Item.ItemIndex].ToString());
-            string sqlString = "delete from guest_book WHERE id = " + empId + "";
-            string sqlString2 = "delete from guest_reply where body=" + empId + "";
+            int bookId = int.Parse(LbNews_Article.DataKeys[e.Item.ItemIndex].ToString());
+            string sqlString = "delete from guest_book WHERE id = " + bookId + "";
+            string sqlString2 = "delete from guest_reply where body=" + bookId + "";
             DAL.DA.excuteSql(sqlString);
             DAL.DA.excuteSql(sqlString2);
             Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功');location.href=('admin_guest.aspx');</script>");

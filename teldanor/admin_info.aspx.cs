@@ -54,11 +54,11 @@ namespace teldanor
 			return c;
 		}
 		public string Check (object a) {
-			string downURL;
-				downURL="";
-				if(a.ToString()=="1") downURL="已审核";
-				else if (a.ToString()=="0") downURL="未审核";
-			return downURL;
+			string status;
+				status="";
+				if(a.ToString()=="1") status="已审核";
+				else if (a.ToString()=="0") status="未审核";
+			return status;
 		}
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e) {
@@ -99,18 +99,15 @@ namespace teldanor
 
 		private void grid_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
-			string app="";
-			string app2="";
-			string app3="";
-			string mat3=grid.DataKeys[e.Item.ItemIndex].ToString();
-			app="insert into king_info_recycle(cla1_no,title,desp,req_dt,[check],publisher,hit,lastip) select  cla1_no,title,desp,req_dt,[check],publisher,hit,lastip from king_info where  mat_no=" + mat3  +"";
-			app2="delete from king_info where mat_no=" + mat3 + "";
-			app3="delete from king_vote where mid="+ mat3 +"";
-			string app4="delete from king_reply where body="+ mat3 +"";
-			DA.excuteSql(app);
-			DA.excuteSql(app4);
-			DA.excuteSql(app3);
-			DA.excuteSql(app2);
+			string mat=grid.DataKeys[e.Item.ItemIndex].ToString();
+			string sql="insert into king_info_recycle(cla1_no,title,desp,req_dt,[check],publisher,hit,lastip) select  cla1_no,title,desp,req_dt,[check],publisher,hit,lastip from king_info where  mat_no=" + mat  +"";
+			string sql2="delete from king_info where mat_no=" + mat + "";
+			string sql3="delete from king_vote where mid="+ mat +"";
+			string sql4="delete from king_reply where body="+ mat +"";
+			DA.excuteSql(sql);
+			DA.excuteSql(sql4);
+			DA.excuteSql(sql3);
+			DA.excuteSql(sql2);
 			Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功！');location.href=('admin_info.aspx');</script>");
 				
 		}

@@ -48,9 +48,8 @@ namespace teldanor
 
 		private void Submit1_ServerClick(object sender, System.EventArgs e)
 		{
-			string app;
-			app="update king_setup set sitefriends='"+ FreeTextBox1.Text.Replace("'", "''") +"'";
-			DA.excuteSql(app);
+			string sql="update king_setup set sitefriends='"+ FreeTextBox1.Text.Replace("'", "''") +"'";
+			DA.excuteSql(sql);
 			Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('修改成功！');location.href=('admin_link.aspx');</script>");
 		}
 

@@ -25,8 +25,8 @@ namespace teldanor
 
 		}
 	
-		private void Check( string t1, string t2 ) {
-			dr1 = DA.dataReader("select *  from king_admin where username='" + t1.Replace("'", "''") + "' and [password]='" + t2 + "'");
+		private void Check( string name, string pass ) {
+			dr1 = DA.dataReader("select *  from king_admin where username='" + name.Replace("'", "''") + "' and [password]='" + pass + "'");
 			if (dr1.Read()) {
 				//验证成功代码
 				HttpCookie c1 = new HttpCookie("AdminInfo");
@@ -34,17 +34,13 @@ namespace teldanor
 				c1.Values.Add("UserID",dr1["id"].ToString());
 				c1.Values.Add("Sign",APP.CookieSign(c1));
 				Response.AppendCookie(c1);
-				string app1,app2,app3;
-				app1="";
-				app2="";
-				app3="";
-				app1="update king_admin set lastlogintime='"+ System.DateTime.Now.ToString()+ "' where id=" + dr1["id"].ToString() + "";
-				app2="update king_admin set logintimes=logintimes+1 where id=" + dr1["id"].ToString() + "";
-				app3="update king_admin set lastloginip='"+ Request.UserHostAddress.ToString()+ "' where id=" + dr1["id"].ToString() + "";
+				string sql="update king_admin set lastlogintime='"+ System.DateTime.Now.ToString()+ "' where id=" + dr1["id"].ToString() + "";
+				string sql2="update king_admin set logintimes=logintimes+1 where id=" + dr1["id"].ToString() + "";
+				string sql3="update king_admin set lastloginip='"+ Request.UserHostAddress.ToString()+ "' where id=" + dr1["id"].ToString() + "";
 				dr1.Close();
-				DA.excuteSql(app1);
-				DA.excuteSql(app2);
-				DA.excuteSql(app3);
+				DA.excuteSql(sql);
+				DA.excuteSql(sql2);
+				DA.excuteSql(sql3);
 				Response.Write("<script>top.location.href=('admin_index.aspx');</script>");
 			} 
 			else { 
@@ -73,10 +69,10 @@ namespace teldanor
 
 		private void Submit_Click(object sender, System.EventArgs e)
 		{
-			string t1 = userName.Text.Trim();
+			string name = userName.Text.Trim();
 			//md5加密算法
-			string t2 = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(passWord.Text.Trim(),"MD5");
-			Check(t1,t2);
+			string pass = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(passWord.Text.Trim(),"MD5");
+			Check(name,pass);
 		}
 	}
 }

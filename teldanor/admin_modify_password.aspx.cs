@@ -57,10 +57,9 @@ namespace teldanor
 		{
 			if (!Page.IsValid) return;
 			//md5加密算法
-			string t2 = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(Password1.Value.Trim(),"MD5");
-			string app;
-			app="update king_admin set [password]='"+ t2 +"' where id="+ id1 +"";
-			DA.excuteSql(app);
+			string pass = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(Password1.Value.Trim(),"MD5");
+			string sql="update king_admin set [password]='"+ pass +"' where id="+ id1 +"";
+			DA.excuteSql(sql);
 			Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('修改成功！');location.href=('admin_modify_password.aspx');</script>");
 		}
 		

@@ -99,8 +99,8 @@ namespace teldanor
 		private void grid_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			string mat = grid.DataKeys[e.Item.ItemIndex].ToString();
-			string app2="delete from king_info_recycle where mat_no=" + mat + "";
-			DA.excuteSql(app2);
+			string sql="delete from king_info_recycle where mat_no=" + mat + "";
+			DA.excuteSql(sql);
 			Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功！');location.href=('admin_recycle.aspx');</script>");
 				
 		}
@@ -114,14 +114,12 @@ namespace teldanor
 		{
 			if (e.CommandName =="recycle")
 			{
-				string app="";
-				string app2="";
 
-				string mat3=grid.DataKeys[e.Item.ItemIndex].ToString();
-				app="insert into king_info(cla1_no,pot,title,desp,req_dt,[check],publisher,hit,lastip) select  cla1_no,pot,title,desp,req_dt,[check],publisher,hit,lastip from king_info_recycle where  mat_no=" + mat3  +"";
-				app2="delete from king_info_recycle where mat_no=" + mat3 + "";
-				DA.excuteSql(app);
-				DA.excuteSql(app2);
+				string mat=grid.DataKeys[e.Item.ItemIndex].ToString();
+				string sql="insert into king_info(cla1_no,pot,title,desp,req_dt,[check],publisher,hit,lastip) select  cla1_no,pot,title,desp,req_dt,[check],publisher,hit,lastip from king_info_recycle where  mat_no=" + mat  +"";
+				string sql2="delete from king_info_recycle where mat_no=" + mat + "";
+				DA.excuteSql(sql);
+				DA.excuteSql(sql2);
 				Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('还原成功！');location.href=('admin_recycle.aspx');</script>");
 			}
 		}

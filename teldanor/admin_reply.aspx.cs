@@ -69,9 +69,9 @@ namespace teldanor
         private void grid_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
         {
 
-            string mat3 = grid.DataKeys[e.Item.ItemIndex].ToString();
-            string app4 = "delete from king_reply where sysid=" + mat3 + "";
-            DA.excuteSql(app4);
+            string sysid = grid.DataKeys[e.Item.ItemIndex].ToString();
+            string sql = "delete from king_reply where sysid=" + sysid + "";
+            DA.excuteSql(sql);
             Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功！');location.href=('admin_reply.aspx');</script>");
 
         }

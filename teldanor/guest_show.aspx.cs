@@ -95,10 +95,10 @@ namespace teldanor {
 			base.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('字数超过500字)！');location.href=('guest_show.aspx?id=" + GuestId + "');</script>");
 		else
 		{
-		string lyxResul;
-        string Path_Info=Textbox3.Text.Trim().Replace("'"," ");
-		     lyxResul="insert into guest_reply(body,huifu,lastip)values(" + GuestId + ",'" + Path_Info +"','"+ Request.UserHostAddress.ToString() +"')";
-		DA.excuteSql(lyxResul);
+		string sqlstr;
+        string replycont=Textbox3.Text.Trim().Replace("'"," ");
+		     sqlstr="insert into guest_reply(body,huifu,lastip)values(" + GuestId + ",'" + replycont +"','"+ Request.UserHostAddress.ToString() +"')";
+		DA.excuteSql(sqlstr);
         base.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('添加成功！');location.href=('guest_show.aspx?id=" + GuestId + "');</script>");
 		}
 		}

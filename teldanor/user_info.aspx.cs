@@ -77,11 +77,11 @@ namespace teldanor {
 		}
 
 		private void grid_DeleteCommand(object source, DataGridCommandEventArgs e) {
-			object mat3 = grid.DataKeys[e.Item.ItemIndex];
-			DAL.DA.excuteSql("insert into king_info_recycle(cla1_no,title,desp,req_dt,[check],publisher,hit,lastip) select cla1_no,title,desp,req_dt,[check],publisher,hit,lastip from king_info where mat_no=?", mat3);
-			DAL.DA.excuteSql("delete from king_reply where body=?", mat3);
-			DAL.DA.excuteSql("delete from king_vote where mid=?", mat3);
-			DAL.DA.excuteSql("delete from king_info where mat_no=?", mat3);
+			object mat = grid.DataKeys[e.Item.ItemIndex];
+			DAL.DA.excuteSql("insert into king_info_recycle(cla1_no,title,desp,req_dt,[check],publisher,hit,lastip) select cla1_no,title,desp,req_dt,[check],publisher,hit,lastip from king_info where mat_no=?", mat);
+			DAL.DA.excuteSql("delete from king_reply where body=?", mat);
+			DAL.DA.excuteSql("delete from king_vote where mid=?", mat);
+			DAL.DA.excuteSql("delete from king_info where mat_no=?", mat);
 			Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功！');location.href=('user_info.aspx');</script>");
 		}
 

@@ -21,8 +21,8 @@ namespace teldanor {
 
 		}
 
-		private void Check (string t1,string t2){
-			dr1=DAL.DA.dataReader ("select *  from king_user where user_no='"+t1.Replace("'","''")+"' and stone='"+t2+"'");
+		private void Check (string name,string pass){
+			dr1=DAL.DA.dataReader ("select *  from king_user where user_no='"+name.Replace("'","''")+"' and stone='"+pass+"'");
 			if (dr1.Read()){
 				HttpCookie cookie1=new HttpCookie("UserInfo");
 				cookie1.Values.Add("UserNo",dr1["user_no"].ToString());

@@ -15,8 +15,8 @@ namespace teldanor {
 		{
 			if (!Page.IsPostBack) {
 				UserCookie();
-				HttpCookie roler=Request.Cookies["UserInfo"];
-				user_no=roler.Values["UserNo"].ToString(); 
+				HttpCookie cookie=Request.Cookies["UserInfo"];
+				user_no=cookie.Values["UserNo"].ToString(); 
 				
 				dr1=DAL.DA.dataReader ("select * from king_vote where publisher='"+(user_no+"").Replace("'","''")+"' and mid= "+ RequestInt("mid") +"");
 				string redurl;
