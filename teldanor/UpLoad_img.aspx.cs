@@ -38,16 +38,16 @@ namespace teldanor {
 		private void btnUpload_Click(object sender, System.EventArgs e) {
 			if (src.PostedFile.FileName != "" ) {
 				string filename = System.IO.Path.GetFileName(src.PostedFile.FileName);
-				string str_exe=System.IO.Path.GetExtension (filename);
-				if ( str_exe != ".jpg" && str_exe != ".gif" && str_exe != ".JPG" && str_exe != ".GIF") {
+				string file_ext=System.IO.Path.GetExtension (filename);
+				if ( file_ext != ".jpg" && file_ext != ".gif" && file_ext != ".JPG" && file_ext != ".GIF") {
 					Response.Write ("<script language='javascript'> alert('对不起！请您选择jpg或者gif格式的图片！');window.parent.close();</script>");
 				} else {
 
-					string img_year = DateTime.Now.ToString().Replace (" ","").Replace (":","").Replace ("-","").Replace ("/","");
-					img_year = img_year+Guid.NewGuid().ToString("N");
-					img_year = img_year+str_exe;
-					src.PostedFile.SaveAs(System.Web.HttpContext.Current.Server.MapPath("upimage/"+img_year));
-					Response.Write ("<script>var arr = new Array();arr['filename']='"+img_year+"';window.parent.returnValue = arr;window.parent.close();</script>");
+					string img_name = DateTime.Now.ToString().Replace (" ","").Replace (":","").Replace ("-","").Replace ("/","");
+					img_name = img_name+Guid.NewGuid().ToString("N");
+					img_name = img_name+file_ext;
+					src.PostedFile.SaveAs(System.Web.HttpContext.Current.Server.MapPath("upimage/"+img_name));
+					Response.Write ("<script>var arr = new Array();arr['filename']='"+img_name+"';window.parent.returnValue = arr;window.parent.close();</script>");
 				}
 			}else{
 				Response.Write ("<script language='javascript'> window.parent.close();</script>");

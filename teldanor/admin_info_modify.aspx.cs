@@ -157,28 +157,26 @@ namespace teldanor
 		#endregion
 		private void Submit1_ServerClick(object sender, System.EventArgs e)
 		{
-			int bu;
-			int cu;
+			int check;
+			int ispic;
 			string attUrl="";
-			string attUrl2="";
-			string app2="";
+			string spic_path="";
+			string sql;
             if (CheckBox1.Checked)
-                bu = 1;
+                check = 1;
             else
-                bu = 0;
+                check = 0;
             if (Checkbox2.Checked)
-                cu = 1;
+                ispic = 1;
             else
-                cu = 0;
+                ispic = 0;
 			int a = int.Parse(DropDownList1.SelectedItem.Value);
 			int top = int.Parse(Dropdownlist4.SelectedItem.Value);
-			string attname=System.DateTime.Now.ToString().Replace(" ","").Replace(":","").Replace("-","").Replace("/","");
-			attname +=Guid.NewGuid().ToString("N");
             if (src2.PostedFile.FileName != "")
             {
                 string filename = System.IO.Path.GetFileName(src2.PostedFile.FileName);
                 string file_ext = System.IO.Path.GetExtension(filename);
-                string attUrl3 = "";//写入数据库的路径
+                string pic_path = "";//写入数据库的路径
                 if (file_ext != ".jpg" && file_ext != ".gif" && file_ext != ".JPG" && file_ext != ".GIF")
                 {
                     Response.Write("<script language='javascript'> alert('对不起！请您选择jpg或者gif格式的图片！');</script>");
@@ -186,30 +184,30 @@ namespace teldanor
                 }
                 else
                 {
-                    string attname2 = System.DateTime.Now.ToString().Replace(" ", "").Replace(":", "").Replace("-", "").Replace("/", "");
-                    attname2 += Guid.NewGuid().ToString("N");
-                    attname2 += ".jpg";
+                    string attname = System.DateTime.Now.ToString().Replace(" ", "").Replace(":", "").Replace("-", "").Replace("/", "");
+                    attname += Guid.NewGuid().ToString("N");
+                    attname += ".jpg";
                     string contentType = src2.PostedFile.ContentType.ToLower();
 
-                    src2.PostedFile.SaveAs(HttpContext.Current.Server.MapPath("upimage/" + attname2));
+                    src2.PostedFile.SaveAs(HttpContext.Current.Server.MapPath("upimage/" + attname));
 
                     string attUrlServer = Server.MapPath("upimage");
 
-                    string attUrl_big = attUrlServer + "/" + attname2;
-                    attUrl = attUrlServer + "/s" + attname2;
-                    attUrl2 = "upimage/s" + attname2;
-                    attUrl3 = "upimage/" + attname2;
+                    string attUrl_big = attUrlServer + "/" + attname;
+                    attUrl = attUrlServer + "/s" + attname;
+                    spic_path = "upimage/s" + attname;
+                    pic_path = "upimage/" + attname;
                     myGetThumbnailImage(contentType, attUrl_big, attUrl, 100, 100, "#FFFFFF");
-                    app2 = "update king_info set top1 =" + top + ", cla1_no=" + a + ",title='" + textbox1.Text.Trim().Replace("'", "''") + "',desp='" + freetextbox2.Text.Replace("'", "''") + "',[check]=" + bu + ",ispic=" + cu + ",spic_path='" + attUrl2 + "',pic_path='" + attUrl3 + "'  where mat_no=" + MatNo + "";
+                    sql = "update king_info set top1 =" + top + ", cla1_no=" + a + ",title='" + textbox1.Text.Trim().Replace("'", "''") + "',desp='" + freetextbox2.Text.Replace("'", "''") + "',[check]=" + check + ",ispic=" + ispic + ",spic_path='" + spic_path + "',pic_path='" + pic_path + "'  where mat_no=" + MatNo + "";
                 }
 
             }
             else
             {
-                app2="update king_info set top1 ="+ top +", cla1_no="+ a +",title='"+ textbox1.Text.Trim().Replace("'", "''") +"',desp='"+ freetextbox2.Text.Replace("'", "''") +"',[check]=" + bu + ",ispic=" + cu + "  where mat_no=" + MatNo + "";
+                sql="update king_info set top1 ="+ top +", cla1_no="+ a +",title='"+ textbox1.Text.Trim().Replace("'", "''") +"',desp='"+ freetextbox2.Text.Replace("'", "''") +"',[check]=" + check + ",ispic=" + ispic + "  where mat_no=" + MatNo + "";
             }
 				
-			DA.excuteSql(app2);
+			DA.excuteSql(sql);
 			Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('修改成功！');location.href=('admin_info.aspx');</script>");
 			
 		}

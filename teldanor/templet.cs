@@ -34,30 +34,30 @@ namespace teldanor
         {
             string path = System.Web.HttpContext.Current.Server.MapPath(path2);
             System.Text.Encoding gb = System.Text.Encoding.GetEncoding("gb2312");
-            string str33 = temp;
-            StreamWriter objStreamWriter2 = null;
-            str33 = str33.Replace("$author$", strAuthor);
-            str33 = str33.Replace("$title$", strTitle);
-            str33 = str33.Replace("$content$", strContent);
-            str33 = str33.Replace("$date$", date);
+            string html = temp;
+            StreamWriter objStreamWriter = null;
+            html = html.Replace("$author$", strAuthor);
+            html = html.Replace("$title$", strTitle);
+            html = html.Replace("$content$", strContent);
+            html = html.Replace("$date$", date);
             //把模块的模板的变量替换了内容，然后保存指定的文件名生成html
             try
             {
-                objStreamWriter2 = new StreamWriter(path, false, gb);
-                objStreamWriter2.Write(str33);
-                objStreamWriter2.Flush();
+                objStreamWriter = new StreamWriter(path, false, gb);
+                objStreamWriter.Write(html);
+                objStreamWriter.Flush();
             }
-            catch (Exception e34)
+            catch (Exception ex)
             {
-                System.Web.HttpContext.Current.Response.Write(e34.Message);
+                System.Web.HttpContext.Current.Response.Write(ex.Message);
 #pragma warning disable CS0618 // 类型或成员已过时
                 System.Web.HttpContext.Current.Response.End();
 #pragma warning restore CS0618 // 类型或成员已过时
             }
             finally
             {
-                if (objStreamWriter2 != null)
-                    objStreamWriter2.Close();
+                if (objStreamWriter != null)
+                    objStreamWriter.Close();
             }
             return true;
         }
@@ -75,29 +75,29 @@ namespace teldanor
         {
             string path = System.Web.HttpContext.Current.Server.MapPath("../pxjg/organ/"+path2+"/");
             System.Text.Encoding gb = System.Text.Encoding.GetEncoding("gb2312");
-            string str33 = temp + "<link href=../css/school_a.css rel=stylesheet type=text/css>";
-            StreamWriter objStreamWriter2 = null;
-            str33 = str33.Replace("$school_title$", title);
-            str33 = str33.Replace("$school_title2$", title1);
-            str33 = str33.Replace("$school_content$", strContent);
+            string html = temp + "<link href=../css/school_a.css rel=stylesheet type=text/css>";
+            StreamWriter objStreamWriter = null;
+            html = html.Replace("$school_title$", title);
+            html = html.Replace("$school_title2$", title1);
+            html = html.Replace("$school_content$", strContent);
             //把模块的模板的变量替换了内容，然后保存指定的文件名生成html
             try
             {
-                objStreamWriter2 = new StreamWriter(path+filename, false, gb);
-                objStreamWriter2.Write(str33);
-                objStreamWriter2.Flush();
+                objStreamWriter = new StreamWriter(path+filename, false, gb);
+                objStreamWriter.Write(html);
+                objStreamWriter.Flush();
             }
-            catch (Exception e34)
+            catch (Exception ex)
             {
-                System.Web.HttpContext.Current.Response.Write(e34.Message);
+                System.Web.HttpContext.Current.Response.Write(ex.Message);
 #pragma warning disable CS0618 // 类型或成员已过时
                 System.Web.HttpContext.Current.Response.End();
 #pragma warning restore CS0618 // 类型或成员已过时
             }
             finally
             {
-                if (objStreamWriter2 != null)
-                    objStreamWriter2.Close();
+                if (objStreamWriter != null)
+                    objStreamWriter.Close();
             }
             return true;
         }
@@ -106,28 +106,28 @@ namespace teldanor
         {
             string path = System.Web.HttpContext.Current.Server.MapPath("../organ/" + path2 + "");
             System.Text.Encoding gb = System.Text.Encoding.GetEncoding("gb2312");
-            string str33 = temp + "<link href=../css/school_a.css rel=stylesheet type=text/css>";
-            StreamWriter objStreamWriter2 = null;
-            str33 = str33.Replace("$school_title$", title);
-            str33 = str33.Replace("$school_content$", strContent);
+            string html = temp + "<link href=../css/school_a.css rel=stylesheet type=text/css>";
+            StreamWriter objStreamWriter = null;
+            html = html.Replace("$school_title$", title);
+            html = html.Replace("$school_content$", strContent);
             //把模块的模板的变量替换了内容，然后保存指定的文件名生成html
             try
             {
-                objStreamWriter2 = new StreamWriter(path + filename, false, gb);
-                objStreamWriter2.Write(str33);
-                objStreamWriter2.Flush();
+                objStreamWriter = new StreamWriter(path + filename, false, gb);
+                objStreamWriter.Write(html);
+                objStreamWriter.Flush();
             }
-            catch (Exception e34)
+            catch (Exception ex)
             {
-                System.Web.HttpContext.Current.Response.Write(e34.Message);
+                System.Web.HttpContext.Current.Response.Write(ex.Message);
 #pragma warning disable CS0618 // 类型或成员已过时
                 System.Web.HttpContext.Current.Response.End();
 #pragma warning restore CS0618 // 类型或成员已过时
             }
             finally
             {
-                if (objStreamWriter2 != null)
-                    objStreamWriter2.Close();
+                if (objStreamWriter != null)
+                    objStreamWriter.Close();
             }
             return true;
         }

@@ -145,37 +145,37 @@ namespace teldanor {
 		private void Submit1_ServerClick(object sender, System.EventArgs e) {
 			//----------------------------图片
 			int class1 = Int32.Parse (DropDownList1.SelectedItem.Value);
-			string mat_path = "";
-			string mat_path7 = "";
+			string spic_path = "";
+			string pic_path = "";
 			if (src2.PostedFile.FileName != "" ) {
 				string filename = System.IO.Path.GetFileName(src2.PostedFile.FileName);
-				string str_exe=System.IO.Path.GetExtension (filename);
-				if ( str_exe != ".jpg" && str_exe != ".gif" && str_exe != ".JPG" && str_exe != ".GIF") {
+				string file_ext=System.IO.Path.GetExtension (filename);
+				if ( file_ext != ".jpg" && file_ext != ".gif" && file_ext != ".JPG" && file_ext != ".GIF") {
 					Response.Write ("<script language='javascript'> alert('对不起！请您选择jpg或者gif格式的图片！');</script>");
 					return;
 				}
 				//保存
-				string img_year = DateTime.Now.ToString().Replace (" ","").Replace (":","").Replace ("-","").Replace ("/","");
-				img_year = img_year+Guid.NewGuid().ToString("N");
-				img_year = img_year+".jpg";
+				string img_name = DateTime.Now.ToString().Replace (" ","").Replace (":","").Replace ("-","").Replace ("/","");
+				img_name = img_name+Guid.NewGuid().ToString("N");
+				img_name = img_name+".jpg";
 				//缩略图
 				string myType = src2.PostedFile.ContentType.ToLower();	
-				src2.PostedFile.SaveAs(HttpContext.Current.Server.MapPath("upimage/"+img_year));
+				src2.PostedFile.SaveAs(HttpContext.Current.Server.MapPath("upimage/"+img_name));
 				//获取上传目录的文件夹名及完整的路径
 				string hostPath = Server.MapPath("upimage");
 				//获取文件名
-				string strServerFile = hostPath + "/" + img_year;
-				string strSavePathFile = hostPath + "/s" + img_year;
-				mat_path = "upimage/s"+img_year;
-				mat_path7 = "upimage/"+img_year;
+				string strServerFile = hostPath + "/" + img_name;
+				string strSavePathFile = hostPath + "/s" + img_name;
+				spic_path = "upimage/s"+img_name;
+				pic_path = "upimage/"+img_name;
 
 				//生成缩略图
 				myGetThumbnailImage(myType, strServerFile,strSavePathFile, 100, 100, "#FFFFFF");
 				//处理插入sql语句
-				string strSql7;
-				strSql7= "update king_info set cla1_no="+class1+
-								",title='"+textbox1.Text.Trim().Replace("'","''")+"',desp='"+(freetextbox2.Text+"").Replace("'","''")+"',spic_path='"+mat_path+"',pic_path='"+mat_path7+"',ispic=1 where mat_no=" + RequestInt("id") +"";
-				DAL.DA.excuteSql(strSql7);									
+				string strSql;
+				strSql= "update king_info set cla1_no="+class1+
+								",title='"+textbox1.Text.Trim().Replace("'","''")+"',desp='"+(freetextbox2.Text+"").Replace("'","''")+"',spic_path='"+spic_path+"',pic_path='"+pic_path+"',ispic=1 where mat_no=" + RequestInt("id") +"";
+				DAL.DA.excuteSql(strSql);									
 
 			}else{
 				//处理插入sql语句
