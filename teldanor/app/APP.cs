@@ -10,7 +10,6 @@ namespace teldanor.app
     public class APP
     {
         public static int grade;
-        private static string vername="";
         public APP()
         {
 
@@ -18,8 +17,7 @@ namespace teldanor.app
         public static string verName
         {
             get {
-                vername = "李白";
-                return vername;
+                return "李白";
             }
 
         }
